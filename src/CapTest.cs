@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class CapTest : MonoBehaviour
+{
+    public CapTest() { }
+    void Start()
+    {
+    }
+
+    void ScreenShot()
+    {
+        // Every call targets the same file name under the data path.
+        Application.CaptureScreenshot(Application.dataPath + "/screenshotz.png");
+    }
+}
