@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+
+/// <summary>
+/// The game server's stand-in, started once for the test run on a free port of 127.0.0.1; the
+/// game reaches it through http_proxy, as the README runs the player. Lines holds what it printed.
+/// </summary>
+public static class Server {
+	public static readonly List<string> Lines = new List<string>();
+	private static Process process;
+
+	public static void EnsureStarted() {
+		if (process != null) {
+			return;
+		}
+		DirectoryInfo bin = new DirectoryInfo(AppContext.BaseDirectory);
+		string config = bin.Parent.Name;
+		string dll = Path.GetFullPath(Path.Combine(bin.FullName, "../../../../../stubs/GameServer/bin", config, "net10.0/GameServer.dll"));
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + dll + "\" --urls http://127.0.0.1:0") {
+			RedirectStandardOutput = true,
+			UseShellExecute = false,
+		};
+		start.Environment.Remove("http_proxy");
+		process = Process.Start(start);
+		AppDomain.CurrentDomain.ProcessExit += (s, e) => process.Kill();
+		string line;
+		while ((line = process.StandardOutput.ReadLine()) != null) {
+			int at = line.IndexOf("http://127.0.0.1:");
+			if (at >= 0) {
+				Environment.SetEnvironmentVariable("http_proxy", line.Substring(at).Trim());
+				break;
+			}
+		}
+		new Thread(() => {
+			string l;
+			while ((l = process.StandardOutput.ReadLine()) != null) {
+				lock (Lines) {
+					Lines.Add(l);
+				}
+			}
+		}) { IsBackground = true }.Start();
+	}
+
+	/// <summary>Whether the server printed this line, waiting a little for its output.</summary>
+	public static bool Printed(string line) {
+		for (int i = 0; i < 50; i++) {
+			lock (Lines) {
+				if (Lines.Contains(line)) {
+					return true;
+				}
+			}
+			Thread.Sleep(20);
+		}
+		return false;
+	}
+}
