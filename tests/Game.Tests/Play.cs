@@ -21,8 +21,11 @@ public sealed class Play : IDisposable {
 		foreach (string kv in saved) {
 			string[] p = kv.Split('=');
 			int i;
+			float f;
 			if (int.TryParse(p[1], out i)) {
 				PlayerPrefs.SetInt(p[0], i);
+			} else if (p[1].Contains(".") && float.TryParse(p[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f)) {
+				PlayerPrefs.SetFloat(p[0], f);
 			} else {
 				PlayerPrefs.SetString(p[0], p[1]);
 			}
