@@ -16,9 +16,14 @@ public static class Server {
 		if (process != null) {
 			return;
 		}
-		DirectoryInfo bin = new DirectoryInfo(AppContext.BaseDirectory);
-		string config = bin.Parent.Name;
-		string dll = Path.GetFullPath(Path.Combine(bin.FullName, "../../../../../stubs/GameServer/bin", config, "net10.0/GameServer.dll"));
+		// Built beside the tests: bin/CONFIG/net10.0 in the project, or bin/GameServer/CONFIG under --artifacts-path.
+		string here = AppContext.BaseDirectory;
+		DirectoryInfo bin = new DirectoryInfo(here);
+		string dll = here.Contains("/bin/Game.Tests/") ? Path.Combine(here.Replace("/bin/Game.Tests/", "/bin/GameServer/"), "GameServer.dll")
+			: Path.GetFullPath(Path.Combine(here, "../../../../../stubs/GameServer/bin", bin.Parent.Name, "net10.0/GameServer.dll"));
+		if (!File.Exists(dll)) {
+			throw new FileNotFoundException("the game server's stand-in is not built", dll);
+		}
 		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + dll + "\" --urls http://127.0.0.1:0") {
 			RedirectStandardOutput = true,
 			UseShellExecute = false,
