@@ -240,11 +240,14 @@ public class Session {
 
 	// ---- commands ----
 
+	/// <summary>A finger's tap lasts a tenth of a second: the frame it lands in and two more.</summary>
+	private const float TapTime = 0.1f;
+
 	public void Tap(string name) {
 		GameObject go = Target(name, out string refusal);
 		if (go == null) {
 			output("tap " + name + ": " + refusal);
-			Frame();
+			Wait(TapTime);
 			return;
 		}
 		GameObject blocker = BlockerOver(go);
@@ -262,7 +265,7 @@ public class Session {
 		} else {
 			Engine.Tap(go, ScreenPoint(go));
 		}
-		Frame();
+		Wait(TapTime);
 	}
 
 	/// <summary>"Object.Method" or "Object.Method(arg)": the button's handler, called as NGUI calls it.</summary>

@@ -23,9 +23,9 @@ public class St00Tests {
 			p.Do("wait 4", "tap RightBtn", "tap RightBtn", "tap RightBtn");
 			Assert.True(p.Printed("view: Bg04"));
 			p.Do("tap RightBtn");
-			Assert.Equal("view: Bg01", p.Lines[p.Lines.Count - 1]);
+			Assert.Equal("view: Bg01", p.Lines.FindLast(l => l.StartsWith("view: ")));
 			p.Do("tap LeftBtn");
-			Assert.Equal("view: Bg04", p.Lines[p.Lines.Count - 1]);
+			Assert.Equal("view: Bg04", p.Lines.FindLast(l => l.StartsWith("view: ")));
 		}
 	}
 
@@ -41,7 +41,7 @@ public class St00Tests {
 			p.Do("tap UpscreenCloseBtn", "tap Bg01_Switch", "tap RightBtn", "tap Bg02_Rack", "tap Up_Bg02_Rack");
 			Assert.True(p.Printed("sprite Up_Bg02_Rack: bg02_up_rack_02"));
 			p.Do("tap UpscreenCloseBtn", "tap RightBtn", "tap Bg03_Locker", "tap Bg03_Locker_05", "tap UpscreenCloseBtn");
-			Assert.Equal("panel opened: Bg03_Locker", p.Lines[p.Lines.Count - 1]);
+			Assert.Equal("panel opened: Bg03_Locker", p.Lines.FindLast(l => l.StartsWith("panel ")));
 			p.Do("tap UpscreenCloseBtn", "tap Bg03_Curtain_Right_Close", "tap Bg03_Light", "tap Up_Bg03_Light");
 			Assert.True(p.Printed("shown: Bg03_Curtain_Right_Open"));
 			Assert.True(p.Printed("shown: Bg03_Light_Glow"));
