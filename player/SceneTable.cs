@@ -136,6 +136,19 @@ public abstract class SceneTable {
 		});
 	}
 
+	/// <summary>UI widgets and tk2d sprites that start with this alpha (0 = clear, so not shown).</summary>
+	protected void Alpha(float alpha, params string[] names) {
+		Each(names, go => {
+			foreach (UIWidget w in go.GetComponents<UIWidget>()) {
+				w.color = new Color(w.color.r, w.color.g, w.color.b, alpha);
+			}
+			tk2dSprite t = go.GetComponent<tk2dSprite>();
+			if (t != null) {
+				t.color = new Color(t.color.r, t.color.g, t.color.b, alpha);
+			}
+		});
+	}
+
 	protected void Sprite(string name, string sprite) {
 		Each(new[] { name }, go => {
 			tk2dSprite t = go.GetComponent<tk2dSprite>();

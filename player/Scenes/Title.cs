@@ -1,0 +1,94 @@
+// Title: TitleManager and TitleManager2 on "Manager" (GameManager sends its GimmicAction there), the
+// GameManager with the managers and UI objects it reads, the title's buttons, the overwrite
+// question, the opening dialogue, the collection of endings with its six doors and the memo. The
+// fade sprite FadeBg blocks the title's buttons while its collider is on (from the start while the
+// cross-promotion panel shows, and while the collection is open); the panels' buttons lie above it.
+public class Title : SceneTable {
+	public Title() : base("Title") {
+	}
+
+	protected override void Table() {
+		Obj("Manager", typeof(TitleManager), typeof(TitleManager2));
+		Obj("GameManager", typeof(GameManager));
+		Obj("SubManager", typeof(SubManager));
+		Obj("CharacterManager", typeof(CharacterManager));
+		Obj("ItemManager", typeof(ItemManager));
+		Obj("BtnManager", typeof(BtnManager));
+		Obj("ActPackage", typeof(ActPackage));
+		Obj("NGUI Root/Fade", typeof(NGUIFade));
+		Obj("NGUI Root/FadeBg", typeof(UISprite));
+		Asset("serifu", "TitleManager.tsv");
+
+		// GameManager's part: one view, the text panel of the opening, the scene blocker.
+		Names("Bg01", "Tk2d_Collider");
+		Array("ScreenSet", "Bg01");
+		Panel("TextUp");
+		Array("upscreen_obj", "TextUp");
+		Blocker("Tk2d_Collider");
+
+		// The title and its panels.
+		Under("NGUI Root/Title", "StartBtn", "SelectBtn", "ReviewBtn", "CollectionBtn", "NewGameBtn", "ContinueBtn", "MemoBtn");
+		Under("NGUI Root/Overwrite", "YesBtn", "NoBtn");
+		Under("NGUI Root/Memo", "MemoCloseBtn");
+		Under("NGUI Root", "Opening", "Title/CloseBtn", "Collection/CollectionCloseBtn");
+		string[] ranks = { "S", "A", "B", "C", "D", "E" };
+		string[] doors = new string[6];
+		for (int i = 0; i < 6; i++) {
+			doors[i] = "RankDoor" + ranks[i];
+			Obj("NGUI Root/Collection/" + doors[i], typeof(UISprite));
+			Sprite(doors[i], "edlist_lock");
+			Button(doors[i], "Manager.GoEnding" + ranks[i]);
+		}
+		Array("RankDoor", doors);
+		for (int i = 1; i <= 10; i++) {
+			Under("NGUI Root/Title", "Test" + i);
+			Button("Test" + i, "Manager.test" + i);
+		}
+		Inactive("Overwrite", "Collection", "Memo", "Opening", "MemoBtn");
+		Untappable(doors);
+		Alpha(0, "FadeBg");
+		Blocker("FadeBg", "Overwrite", "Memo");
+		Depth(10, "FadeBg");
+		Depth(5, "Overwrite", "Memo");
+		Depth(6, "YesBtn", "NoBtn", "MemoCloseBtn");
+		Depth(20, "CloseBtn", "CollectionCloseBtn");
+		Depth(20, doors);
+
+		// The UI that GameManager and CharacterManager read, spelt as the stages spell it.
+		Under("NGUI Root/TopToolbar", "MenuBtn");
+		Under("NGUI Root/BottomToolbar", "LeftBtn", "RightBtn", "BottomBtnBase");
+		Under("NGUI Root", "BtnTap", "UpscreenCloseBtn", "SerifuFrame", "Character/Kii", "Character/Aya", "Character/CharaNameLeft",
+			"Character/CharaNameRight");
+		Under("NGUI Root/Menu", "MenuClose", "MenuStNum");
+		Under("NGUI Root/Joint", "JointStNum");
+		Obj("NGUI Root/SerifuFrame/SerifuLabel", typeof(UILabel));
+		Array("UiBtn", "LeftBtn", "RightBtn");
+		Bind("MenuOpen", "MenuBtn");
+		Bind("MenuObj", "Menu");
+		Bind("JointObj", "NGUI Root/Joint");
+		Bind("NGUIRoot", "NGUI Root");
+		Bind("fade_sprt", "NGUI Root/Fade");
+		Bind("CharacterObj", "Character");
+		Bind("SerifuFrameObj", "SerifuFrame");
+		Bind("kii_sprt", "Kii");
+		Bind("aya_sprt", "Aya");
+		Bind("CharaNameLeft_sprt", "CharaNameLeft");
+		Bind("CharaNameRight_sprt", "CharaNameRight");
+		Inactive("NGUI Root/Menu", "NGUI Root/Joint", "BottomToolbar");
+
+		Button("StartBtn", "Manager.GoStart");
+		Button("SelectBtn", "Manager.GoSelect");
+		Button("ReviewBtn", "Manager.GoReview");
+		Button("CollectionBtn", "Manager.GoCollection", "Manager.PreCollectionBtn");
+		Button("CloseBtn", "Manager.OnCloseBtn", "Manager.PreCloseBtn");
+		Button("NewGameBtn", "Manager.PreStartBtn");
+		Button("ContinueBtn", "Manager.PreContinue");
+		Button("YesBtn", "Manager.PreYesBtn");
+		Button("NoBtn", "Manager.PreNoBtn");
+		Button("MemoBtn", "Manager.PreMemoBtn");
+		Button("MemoCloseBtn", "Manager.PreMemoCloseBtn");
+		Button("CollectionCloseBtn", "Manager.PreCollectionCloseBtn", "Manager.OnCloseBtn");
+		Button("BtnTap", "Manager.SerifuChange");
+		Button("UpscreenCloseBtn", "Manager.BackBtnAction");
+	}
+}
