@@ -288,7 +288,7 @@ public class ManagerSt02 : MonoBehaviour {
 		if(GimmicName == "Up_St02_Hairpin"){
 			if(IM.item_state.Contains("Item8") && obj.oyu_flg && hint.scrub_flg=="scrub_end"){
 				IM.UseItemViewDisable(3);
-				GM.UpScreenChange("item_st02_cup2","item_st02_hairpin02");	
+				GM.UpScreenChange("item_st02_hairpin","item_st02_hairpin02");	
 				SerifuCnt = 40;
 				SerifuChange();
 			}else{
