@@ -120,6 +120,17 @@ public abstract class Stage : SceneTable {
 		Button("MenuClose", "BtnManager.PreMenuClose");
 		Button("MenuHome", "BtnManager.GoHome");
 		Button("MenuRetry", "BtnManager.GoRetry");
+		// The menu's share and hint buttons; the hint web view sits 100 pixels below the screen's top,
+		// its frame holding the close button, and reads its top from the "UICamera" camera.
+		Obj("NGUI Root/Menu/MenuTwitter", typeof(TwitterBtn));
+		Obj("NGUI Root/HintWebView", typeof(HintWebView));
+		Under("NGUI Root", "Menu/MenuHint", "HintWebView/frame/HintClose");
+		Obj("NGUI Root/Camera", typeof(UnityEngine.Camera));
+		Tag("UICamera", "NGUI Root/Camera");
+		Pos("HintWebView", 0, 468);
+		Button("MenuTwitter", "MenuTwitter.SendTwitterBtn");
+		Button("MenuHint", "BtnManager.PreHintOpen", "HintWebView.Init(" + int.Parse(Name.Substring(2)) + ")", "HintWebView.Show");
+		Button("HintClose", "BtnManager.PreHintClose", "HintWebView.Hide");
 		Button("BtnClear", "BtnManager.GoJoint");
 		Button("NextBtn", "BtnManager.GoNext");
 		Button("JointRetry", "BtnManager.GoRetry");
