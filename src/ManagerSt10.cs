@@ -607,9 +607,9 @@ public class ManagerSt10 : MonoBehaviour
     /// </summary>
     void GimmicCurtain()
     {
-        // The branch order gives priority. Holding the mop (Item3) always leads to the fool
-        // prompt, even when the fire and rope conditions for the genius route also hold.
-        if (IM.item_state.Contains("Item3")) // モップ
+        // Holding the mop (Item3) leads to the fool prompt unless the genius route's conditions
+        // hold: the clock needs the mop, so a genius player holds it too (case 8 removes it).
+        if (IM.item_state.Contains("Item3") && !(com.rope_ok && com.fire_ok && IM.item_state.Contains("Item1"))) // モップ
         {
             com.mop_use = true;
             select.mode = "fool";
