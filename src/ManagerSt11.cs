@@ -174,14 +174,13 @@ public class ManagerSt11 : MonoBehaviour {
 	}
 	
 	public void RouteSelect(){
-		// Ranks come from fixed lists of genius/fool/evil counts that add up to 10; a count that
-		// is in no list leaves the sprite and the saved AllClearRank as they were.
+		// Ranks come from fixed lists of genius/fool/evil counts that add up to 10.
 		if (genius == 10 && fool == 0 && evil == 0 || genius == 9 && fool == 1 && evil == 0 || genius == 9 && fool == 0 && evil == 1 ||
 		           genius == 8 && fool == 2 && evil == 0 || genius == 8 && fool == 0 && evil == 2 || genius == 8 && fool == 1 && evil == 1 ||
 		           genius == 7 && fool == 3 && evil == 0 || genius == 7 && fool == 0 && evil == 3 || genius == 7 && fool == 2 && evil == 1 || genius == 7 && fool == 1 && evil == 2 || genius == 6 && fool == 2 && evil == 2) {
 			Ending_Rank.spriteName = "all_rank_s";
 			PlayerPrefs.SetString("AllClearRank","S");
-		} else if (genius == 6 && fool == 4 && evil == 0 || genius == 4 && fool == 6 && evil == 0 || genius == 5 && fool == 5 && evil == 1 || genius == 6 && fool == 3 && evil == 1 ||
+		} else if (genius == 6 && fool == 4 && evil == 0 || genius == 4 && fool == 6 && evil == 0 || genius == 5 && fool == 5 && evil == 0 || genius == 6 && fool == 3 && evil == 1 ||
 		           genius == 6 && fool == 3 && evil == 1 || genius == 3 && fool == 6 && evil == 1 || genius == 5 && fool == 4 && evil == 1 || genius == 4 && fool == 5 && evil == 1 ||
 		           genius == 5 && fool == 3 && evil == 2 || genius == 3 && fool == 5 && evil == 2 || genius == 3 && fool == 3 && evil == 4 || genius == 4 && fool == 4 && evil == 2) {
 			Ending_Rank.spriteName = "all_rank_a";
