@@ -166,6 +166,17 @@ public abstract class SceneTable {
 		Each(new[] { name }, go => go.transform.localPosition = new Vector3(x, y, go.transform.localPosition.z));
 	}
 
+	/// <summary>The size in world units (pixels) of the object's renderer and of its tk2d sprite, if any.</summary>
+	protected void Size(string name, float w, float h) {
+		Each(new[] { name }, go => {
+			go.renderer.size = new Vector3(w, h, 0);
+			tk2dSprite t = go.GetComponent<tk2dSprite>();
+			if (t != null) {
+				t.size = go.renderer.size;
+			}
+		});
+	}
+
 	/// <summary>A button: tapping it calls these handlers in order, "Object.Method" or "Object.Method(arg)".</summary>
 	protected void Button(string name, params string[] handlers) {
 		Buttons[name] = handlers;

@@ -136,8 +136,9 @@ public class Session {
 
 	// ---- what can be tapped ----
 
+	/// <summary>Under the UI root, or a button on its own; a button in the room is a scene object.</summary>
 	private bool IsUi(GameObject go) {
-		if (Scene.Buttons.ContainsKey(go.name)) {
+		if (Scene.Buttons.ContainsKey(go.name) && go.transform.parent == null) {
 			return true;
 		}
 		for (Transform t = go.transform; t != null; t = t.parent) {
@@ -255,14 +256,13 @@ public class Session {
 			output("tap " + name + ": blocked by " + blocker.name);
 			go = blocker;
 		}
-		if (IsUi(go)) {
-			string[] handlers;
-			if (Scene.Buttons.TryGetValue(go.name, out handlers)) {
-				foreach (string h in handlers) {
-					Handle(h);
-				}
+		string[] handlers;
+		if (Scene.Buttons.TryGetValue(go.name, out handlers)) {
+			foreach (string h in handlers) {
+				Handle(h);
 			}
-		} else {
+		}
+		if (!IsUi(go)) {
 			Engine.Tap(go, ScreenPoint(go));
 		}
 		Wait(TapTime);
@@ -339,9 +339,11 @@ public class Session {
 		List<string> things = new List<string>();
 		foreach (GameObject go in Engine.Objects()) {
 			if (Refusal(go) == null && BlockerOver(go) == null && !Scene.Blockers.Contains(go.name)) {
-				if (Scene.Buttons.ContainsKey(go.name)) {
-					buttons.Add(go.name);
-				} else if (!IsUi(go) && !IsFrame(go) && go.transform.parent != null) {
+				if (IsUi(go)) {
+					if (Scene.Buttons.ContainsKey(go.name)) {
+						buttons.Add(go.name);
+					}
+				} else if (!IsFrame(go) && go.transform.parent != null) {
 					things.Add(go.name);
 				}
 			}

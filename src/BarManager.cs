@@ -40,9 +40,8 @@ public class BarManager : MonoBehaviour
 		//γネンドサイズ取得
 		NendAdBanner = GameObject.Find("NendAdBanner");
 		tk2dSprite nend_banner = NendAdBanner.GetComponent<tk2dSprite>();
-		// Top edge of the banner sprite in world units; this value is also passed on as a screen y
-		// in cases 2 and 3, so it only lines up when both scales agree.
-		BottomPos_y = nend_banner.renderer.bounds.max.y;
+		// Top edge of the banner sprite as a screen y, as cases 2 and 3 and the tool area use it.
+		BottomPos_y = Camera.main.WorldToScreenPoint(nend_banner.renderer.bounds.max).y;
 		//ステージセレクトじゃない時ツールエリアを下にずらす
 		if (Application.loadedLevelName != "StageSelect"){
 			// In StageSelect the tool area is never told the banner height.

@@ -136,6 +136,27 @@ public abstract class Stage : SceneTable {
 		Button("JointRetry", "BtnManager.GoRetry");
 		Button("JointHome", "BtnManager.GoHome");
 
+		// The layout: UiToolBarManager and ToolBarManager put the footer banner (640x100) at the bottom,
+		// the header banner and the top bar at the top and lift the two bottom anchors; BarManager
+		// places the tool bar and the ad views from the nend banner (on the bottom edge) and sends the
+		// banner's height to the ad kit's tool area.
+		Obj("UiToolBarManager", typeof(UiToolBarManager));
+		Obj("ToolBarManager", typeof(ToolBarManager));
+		Obj("FooterBannerBase", typeof(tk2dSprite));
+		Size("FooterBannerBase", 640, 100);
+		Names("HeaderBannerBase");
+		Obj("NGUI Root/BottomToolbarAnchor", typeof(UIAnchor));
+		Obj("NGUI Root/BottomCursorbarAnchor", typeof(UIAnchor));
+		Obj("BarManager", typeof(BarManager));
+		Obj("NendAdBanner", typeof(tk2dSprite));
+		Size("NendAdBanner", 640, 100);
+		Pos("NendAdBanner", 0, -518);
+		Obj("AdViewTop", typeof(AdView));
+		Obj("AdViewBottom", typeof(AdView));
+		Obj("AdWebViewIcon", typeof(AdView));
+		Obj("Toolarea", typeof(AdView));
+		Bind("BottomBar", "NGUI Root/BottomToolbar");
+
 		StageTable();
 		Array("upscreen_obj", Panels.ToArray());
 	}

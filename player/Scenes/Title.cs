@@ -90,5 +90,11 @@ public class Title : SceneTable {
 		Button("CollectionCloseBtn", "Manager.PreCollectionCloseBtn", "Manager.OnCloseBtn");
 		Button("BtnTap", "Manager.SerifuChange");
 		Button("UpscreenCloseBtn", "Manager.BackBtnAction");
+
+		// StartBtn's script on the start button (its StartGame, which asks for the scene "1st", is sent
+		// by name only), CapTest, and the title's effect that DestroyMyself leaves after 0.2 s.
+		Obj("NGUI Root/Title/StartBtn", typeof(StartBtn));
+		Obj("CapTest", typeof(CapTest));
+		Obj("TitleEfect", typeof(TitleEfect), typeof(DestroyMyself));
 	}
 }
