@@ -194,6 +194,39 @@ public abstract class SceneTable {
 		}
 	}
 
+	/// <summary>
+	/// GameManager with the managers it reads and its UI (tool bars, dialogue, character, menu and
+	/// joint), spelt as every scene that holds one spells them.
+	/// </summary>
+	protected void GameManagerParts() {
+		Obj("GameManager", typeof(GameManager));
+		Obj("SubManager", typeof(SubManager));
+		Obj("CharacterManager", typeof(CharacterManager));
+		Obj("ItemManager", typeof(ItemManager));
+		Obj("BtnManager", typeof(BtnManager));
+		Obj("NGUI Root/Fade", typeof(NGUIFade));
+		Under("NGUI Root/TopToolbar", "MenuBtn");
+		Under("NGUI Root/BottomToolbar", "LeftBtn", "RightBtn", "BottomBtnBase");
+		Under("NGUI Root", "BtnTap", "UpscreenCloseBtn", "SerifuFrame", "Character/Kii", "Character/Aya", "Character/CharaNameLeft",
+			"Character/CharaNameRight");
+		Under("NGUI Root/Menu", "MenuClose", "MenuStNum");
+		Under("NGUI Root/Joint", "JointStNum");
+		Obj("NGUI Root/SerifuFrame/SerifuLabel", typeof(UILabel));
+		Array("UiBtn", "LeftBtn", "RightBtn");
+		Bind("MenuOpen", "MenuBtn");
+		Bind("MenuObj", "Menu");
+		Bind("JointObj", "NGUI Root/Joint");
+		Bind("NGUIRoot", "NGUI Root");
+		Bind("fade_sprt", "NGUI Root/Fade");
+		Bind("CharacterObj", "Character");
+		Bind("SerifuFrameObj", "SerifuFrame");
+		Bind("kii_sprt", "Kii");
+		Bind("aya_sprt", "Aya");
+		Bind("CharaNameLeft_sprt", "CharaNameLeft");
+		Bind("CharaNameRight_sprt", "CharaNameRight");
+		Inactive("NGUI Root/Menu", "NGUI Root/Joint");
+	}
+
 	private void Each(string[] names, Action<GameObject> act) {
 		after.Add(() => {
 			foreach (string n in names) {

@@ -13,12 +13,7 @@ public class EndingScene : SceneTable {
 		Obj("Manager", typeof(EndingManager));
 		Obj("Ending", typeof(Ending));
 		Obj("ResultManager", typeof(ResultManager));
-		Obj("GameManager", typeof(GameManager));
-		Obj("SubManager", typeof(SubManager));
-		Obj("CharacterManager", typeof(CharacterManager));
-		Obj("ItemManager", typeof(ItemManager));
-		Obj("BtnManager", typeof(BtnManager));
-		Obj("NGUI Root/Fade", typeof(NGUIFade));
+		GameManagerParts();
 		Asset("EndingManager.serifu", "EndingManager.tsv");
 
 		// GameManager's part: one view and the scene blocker (no room to tap here).
@@ -29,25 +24,10 @@ public class EndingScene : SceneTable {
 		// review guide.
 		Obj("NGUI Root/FadeBlack", typeof(UISprite));
 		Obj("NGUI Root/End_Logo", typeof(UI2DSprite));
-		Under("NGUI Root", "EndingText", "ed_route", "BtnTap", "UpscreenCloseBtn", "SerifuFrame", "Character/Kii", "Character/Aya",
-			"Character/CharaNameLeft", "Character/CharaNameRight");
-		Obj("NGUI Root/SerifuFrame/SerifuLabel", typeof(UILabel));
-		Under("NGUI Root/BottomToolbar", "LeftBtn", "RightBtn");
+		Under("NGUI Root", "EndingText", "ed_route");
 		Under("NGUI Root/ReviewGuide", "GuideReviewBtn", "GuideReportBtn", "RestartBtn");
 		Array("uibtn", "LeftBtn", "RightBtn");
-		Array("UiBtn", "LeftBtn", "RightBtn");
 		Bind("Review_obj", "ReviewGuide");
-		Bind("fade_sprt", "NGUI Root/Fade");
-		Bind("CharacterObj", "Character");
-		Bind("SerifuFrameObj", "SerifuFrame");
-		Bind("kii_sprt", "Kii");
-		Bind("aya_sprt", "Aya");
-		Bind("CharaNameLeft_sprt", "CharaNameLeft");
-		Bind("CharaNameRight_sprt", "CharaNameRight");
-		Under("NGUI Root/Menu", "MenuStNum");
-		Under("NGUI Root/Joint", "JointStNum");
-		Bind("MenuObj", "Menu");
-		Bind("JointObj", "NGUI Root/Joint");
 
 		// Ending's toolbar, its text window with the cast, and the result buttons.
 		Under("NGUI Root/BottomToolbarAnchor", "CloseBtn", "HomeBtn", "ReviewBtn");
@@ -61,7 +41,7 @@ public class EndingScene : SceneTable {
 			Button(c, "Ending.CharaNameChange(" + c + ")");
 		}
 
-		Inactive("EndingText", "ReviewGuide", "BottomToolbarAnchor", "ResultBottunAnchor", "NGUI Root/Menu", "NGUI Root/Joint");
+		Inactive("EndingText", "ReviewGuide", "BottomToolbarAnchor", "ResultBottunAnchor");
 		// RouteSelect switches the dialogue buttons' widgets on.
 		Disabled("BtnTap", "UpscreenCloseBtn");
 		Alpha(0, "End_Logo");

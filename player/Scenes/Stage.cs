@@ -15,13 +15,8 @@ public abstract class Stage : SceneTable {
 
 	protected override void Table() {
 		Obj("Manager", manager);
-		Obj("GameManager", typeof(GameManager));
-		Obj("SubManager", typeof(SubManager));
-		Obj("CharacterManager", typeof(CharacterManager));
-		Obj("ItemManager", typeof(ItemManager));
-		Obj("BtnManager", typeof(BtnManager));
+		GameManagerParts();
 		Obj("ClearObj", typeof(ClearObj));
-		Obj("NGUI Root/Fade", typeof(NGUIFade));
 		Asset("SerifuBase", "SerifuBase.tsv");
 
 		// The room: four views and their common objects.
@@ -63,29 +58,13 @@ public abstract class Stage : SceneTable {
 		Untappable("ClearObj");
 
 		// The UI: tool bars, dialogue, character, menu, joint and result screens.
-		Under("NGUI Root/TopToolbar", "TimerLabel", "MenuBtn");
-		Under("NGUI Root/BottomToolbar", "LeftBtn", "RightBtn", "BottomBtnBase");
-		Under("NGUI Root", "BtnTap", "UpscreenCloseBtn", "SerifuFrame", "SerifuFrame/SerifuLabel", "Character/Kii", "Character/Aya",
-			"Character/CharaNameLeft", "Character/CharaNameRight");
-		Under("NGUI Root/Menu", "MenuClose", "MenuStNum", "TimerMenuLabel", "MenuHome", "MenuRetry");
-		Under("NGUI Root/Joint", "JointStNum", "TimerJointLabel", "NextBtn", "JointRetry", "JointHome");
+		Under("NGUI Root/TopToolbar", "TimerLabel");
+		Under("NGUI Root/Menu", "TimerMenuLabel", "MenuHome", "MenuRetry");
+		Under("NGUI Root/Joint", "TimerJointLabel", "NextBtn", "JointRetry", "JointHome");
 		Under("NGUI Root/Result", "ResultBg", "ResultStageBase", "ResultStage", "ResultStage/StageNumResult", "ResultCutInBase", "ResultCutIn",
 			"ResultRankBase", "ResultRank", "ResultRank/ResultRankFool", "ResultRank/ResultRankEvil", "ResultRank/ResultRankGenius",
 			"ResultTimeBase", "ResultTime", "ResultTime/TimerResultLabel", "BtnClear");
-		Obj("NGUI Root/SerifuFrame/SerifuLabel", typeof(UILabel));
-		Array("UiBtn", "LeftBtn", "RightBtn");
 		Array("uibtn", "LeftBtn", "RightBtn");
-		Bind("MenuOpen", "MenuBtn");
-		Bind("MenuObj", "Menu");
-		Bind("JointObj", "NGUI Root/Joint");
-		Bind("NGUIRoot", "NGUI Root");
-		Bind("fade_sprt", "NGUI Root/Fade");
-		Bind("CharacterObj", "Character");
-		Bind("SerifuFrameObj", "SerifuFrame");
-		Bind("kii_sprt", "Kii");
-		Bind("aya_sprt", "Aya");
-		Bind("CharaNameLeft_sprt", "CharaNameLeft");
-		Bind("CharaNameRight_sprt", "CharaNameRight");
 		// SubManager's timers and result screen, as its Init names them.
 		Bind("main_timer", "TimerLabel");
 		Bind("menu_timer", "TimerMenuLabel");
@@ -107,7 +86,6 @@ public abstract class Stage : SceneTable {
 		Bind("time_base", "ResultTimeBase");
 		Bind("rank_base", "ResultRankBase");
 		Set("width_size", 640);
-		Inactive("NGUI Root/Menu", "NGUI Root/Joint");
 		Disabled("ResultBg", "ResultStageBase", "ResultCutInBase", "ResultRankBase", "ResultTimeBase", "BtnClear", "ResultRankFool",
 			"ResultRankEvil", "ResultRankGenius");
 		Untappable("ResultBg", "BtnClear");

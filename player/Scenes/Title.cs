@@ -9,13 +9,8 @@ public class Title : SceneTable {
 
 	protected override void Table() {
 		Obj("Manager", typeof(TitleManager), typeof(TitleManager2));
-		Obj("GameManager", typeof(GameManager));
-		Obj("SubManager", typeof(SubManager));
-		Obj("CharacterManager", typeof(CharacterManager));
-		Obj("ItemManager", typeof(ItemManager));
-		Obj("BtnManager", typeof(BtnManager));
+		GameManagerParts();
 		Obj("ActPackage", typeof(ActPackage));
-		Obj("NGUI Root/Fade", typeof(NGUIFade));
 		Obj("NGUI Root/FadeBg", typeof(UISprite));
 		Asset("serifu", "TitleManager.tsv");
 
@@ -54,27 +49,7 @@ public class Title : SceneTable {
 		Depth(20, "CloseBtn", "CollectionCloseBtn");
 		Depth(20, doors);
 
-		// The UI that GameManager and CharacterManager read, spelt as the stages spell it.
-		Under("NGUI Root/TopToolbar", "MenuBtn");
-		Under("NGUI Root/BottomToolbar", "LeftBtn", "RightBtn", "BottomBtnBase");
-		Under("NGUI Root", "BtnTap", "UpscreenCloseBtn", "SerifuFrame", "Character/Kii", "Character/Aya", "Character/CharaNameLeft",
-			"Character/CharaNameRight");
-		Under("NGUI Root/Menu", "MenuClose", "MenuStNum");
-		Under("NGUI Root/Joint", "JointStNum");
-		Obj("NGUI Root/SerifuFrame/SerifuLabel", typeof(UILabel));
-		Array("UiBtn", "LeftBtn", "RightBtn");
-		Bind("MenuOpen", "MenuBtn");
-		Bind("MenuObj", "Menu");
-		Bind("JointObj", "NGUI Root/Joint");
-		Bind("NGUIRoot", "NGUI Root");
-		Bind("fade_sprt", "NGUI Root/Fade");
-		Bind("CharacterObj", "Character");
-		Bind("SerifuFrameObj", "SerifuFrame");
-		Bind("kii_sprt", "Kii");
-		Bind("aya_sprt", "Aya");
-		Bind("CharaNameLeft_sprt", "CharaNameLeft");
-		Bind("CharaNameRight_sprt", "CharaNameRight");
-		Inactive("NGUI Root/Menu", "NGUI Root/Joint", "BottomToolbar");
+		Inactive("BottomToolbar");
 
 		Button("StartBtn", "Manager.GoStart");
 		Button("SelectBtn", "Manager.GoSelect");

@@ -23,7 +23,7 @@ public class EndingTests {
 		using (Play p = new Play("Ending", "AllClearRank=" + rank)) {
 			PlayThrough(p);
 			Assert.Equal("yes", PlayerPrefs.GetString("Rank" + rank));
-			Assert.Single("SABCDE".Where(r => PlayerPrefs.HasKey("Rank" + r)));
+			Assert.Single("SABCDE", r => PlayerPrefs.HasKey("Rank" + r));
 			Assert.Equal("Ending_" + rank, GameObject.Find("ed_route").GetComponent<UISprite>().spriteName);
 			TextList s = Session.Find<EndingManager>().serifu;
 			Assert.Equal("End", s.data[end].character);

@@ -45,6 +45,15 @@ public sealed class Play : IDisposable {
 
 	public string Level { get { return Application.loadedLevelName; } }
 
+	/// <summary>What a stage's clear saves: the route, the stage as the last save and the best score.</summary>
+	public static void Cleared(int stage, string route) {
+		Assert.Equal(route, PlayerPrefs.GetString("rank" + stage));
+		Assert.Equal(stage, PlayerPrefs.GetInt("save"));
+		Assert.Equal(stage, PlayerPrefs.GetInt("StageNo" + stage));
+		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage" + stage));
+		Assert.Equal(stage, PlayerPrefs.GetInt("MyScore"));
+	}
+
 	public void Dispose() {
 		File.Delete(prefs);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", null);

@@ -17,11 +17,7 @@ public class St01Tests {
 		p.Do("tap Bg01_Door01", "tap BtnTap", "tap BtnTap", "tap UpscreenCloseBtn", "tap Bg01_DoorOpen", "wait 7", "tap BtnClear", "tap NextBtn", "wait 1");
 		Assert.True(p.Printed("label TimerLabel: 59:59"));
 		Assert.Contains(p.Lines, l => l.StartsWith("label TimerResultLabel: 59:"));
-		Assert.Equal(route, PlayerPrefs.GetString("rank1"));
-		Assert.Equal(1, PlayerPrefs.GetInt("save"));
-		Assert.Equal(1, PlayerPrefs.GetInt("StageNo1"));
-		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage1"));
-		Assert.Equal(1, PlayerPrefs.GetInt("MyScore"));
+		Play.Cleared(1, route);
 		Assert.Contains(p.Lines, l => l == "scene: st02" || l.StartsWith("error: Level 'St02'"));
 	}
 

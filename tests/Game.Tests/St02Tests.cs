@@ -14,11 +14,7 @@ public class St02Tests {
 	private static void Cleared(Play p, string rank) {
 		p.Do("tap UpscreenCloseBtn", "tap Bg01_DoorOpen", "tap BtnClear", "wait 7", "tap BtnClear");
 		Assert.Contains(p.Lines, l => l.StartsWith("label TimerResultLabel: 59:"));
-		Assert.Equal(rank, PlayerPrefs.GetString("rank2"));
-		Assert.Equal(2, PlayerPrefs.GetInt("save"));
-		Assert.Equal(2, PlayerPrefs.GetInt("StageNo2"));
-		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage2"));
-		Assert.Equal(2, PlayerPrefs.GetInt("MyScore"));
+		Play.Cleared(2, rank);
 		p.Do("tap NextBtn", "wait 1");
 		Assert.True(p.Printed("scene: st03"));
 	}

@@ -25,11 +25,7 @@ public class St03Tests {
 	private static void Clear(Play p, string route) {
 		p.Do("tap Bg01_DoorOpen", "wait 7", "tap BtnClear", "tap NextBtn", "wait 1");
 		Assert.Contains(p.Lines, l => l.StartsWith("label TimerResultLabel: 59:"));
-		Assert.Equal(route, PlayerPrefs.GetString("rank3"));
-		Assert.Equal(3, PlayerPrefs.GetInt("save"));
-		Assert.Equal(3, PlayerPrefs.GetInt("StageNo3"));
-		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage3"));
-		Assert.Equal(3, PlayerPrefs.GetInt("MyScore"));
+		Play.Cleared(3, route);
 		Assert.True(p.Printed("scene: st04"));
 	}
 

@@ -25,11 +25,7 @@ public class St04Tests {
 	private static void Cleared(Play p, string route) {
 		Assert.Contains(p.Lines, l => l.StartsWith("label TimerResultLabel: 59:"));
 		Assert.True(GameObject.Find("ResultRank" + char.ToUpper(route[0]) + route.Substring(1)).GetComponent<UISprite>().enabled);
-		Assert.Equal(route, PlayerPrefs.GetString("rank4"));
-		Assert.Equal(4, PlayerPrefs.GetInt("save"));
-		Assert.Equal(4, PlayerPrefs.GetInt("StageNo4"));
-		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage4"));
-		Assert.Equal(4, PlayerPrefs.GetInt("MyScore"));
+		Play.Cleared(4, route);
 	}
 
 	[Fact]

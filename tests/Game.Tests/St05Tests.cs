@@ -17,11 +17,7 @@ public class St05Tests {
 		Assert.True(GameObject.Find(rank).GetComponent<UISprite>().enabled);
 		Assert.Contains(p.Lines, l => l.StartsWith("label TimerResultLabel: 59:"));
 		p.Do("tap BtnClear", "tap NextBtn", "wait 1");
-		Assert.Equal(route, PlayerPrefs.GetString("rank5"));
-		Assert.Equal(5, PlayerPrefs.GetInt("save"));
-		Assert.Equal(5, PlayerPrefs.GetInt("StageNo5"));
-		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage5"));
-		Assert.Equal(5, PlayerPrefs.GetInt("MyScore"));
+		Play.Cleared(5, route);
 		Assert.True(p.Printed("scene: st06"));
 	}
 

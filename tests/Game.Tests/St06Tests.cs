@@ -12,11 +12,7 @@ public class St06Tests {
 		Assert.True(p.Printed("label TimerLabel: 59:59"));
 		Assert.True(p.Printed("item used: Item3"));
 		Assert.Contains(p.Lines, l => l.StartsWith("label TimerResultLabel: 59:"));
-		Assert.Equal(route, PlayerPrefs.GetString("rank6"));
-		Assert.Equal(6, PlayerPrefs.GetInt("save"));
-		Assert.Equal(6, PlayerPrefs.GetInt("StageNo6"));
-		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage6"));
-		Assert.Equal(6, PlayerPrefs.GetInt("MyScore"));
+		Play.Cleared(6, route);
 		Assert.Equal("st07", p.Level);
 		return p;
 	}

@@ -10,11 +10,7 @@ public class St07Tests {
 		using (Play p = new Play("st07")) {
 			p.Do((Intro + "|" + taps).Split('|'));
 			p.Do("tap Bg01_DoorOpen", "tap BtnClear", "wait 6.5", "tap BtnClear", "tap NextBtn", "wait 1");
-			Assert.Equal(route, PlayerPrefs.GetString("rank7"));
-			Assert.Equal(7, PlayerPrefs.GetInt("save"));
-			Assert.Equal(7, PlayerPrefs.GetInt("StageNo7"));
-			Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage7"));
-			Assert.Equal(7, PlayerPrefs.GetInt("MyScore"));
+			Play.Cleared(7, route);
 		}
 	}
 

@@ -12,11 +12,7 @@ public class St08Tests {
 		using (Play p = new Play("st08")) {
 			p.Do((Intro + "|" + taps + "|" + Key).Split('|'));
 			p.Do("tap Bg01_Door02", "tap UpscreenCloseBtn", "tap Bg01_DoorOpen", "tap BtnClear", "wait 6.5", "tap BtnClear", "tap NextBtn", "wait 1");
-			Assert.Equal(route, PlayerPrefs.GetString("rank8"));
-			Assert.Equal(8, PlayerPrefs.GetInt("save"));
-			Assert.Equal(8, PlayerPrefs.GetInt("StageNo8"));
-			Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage8"));
-			Assert.Equal(8, PlayerPrefs.GetInt("MyScore"));
+			Play.Cleared(8, route);
 		}
 	}
 

@@ -12,11 +12,7 @@ public class St09Tests {
 		using (Play p = new Play("st09")) {
 			p.Do((Intro + "|" + taps).Split('|'));
 			p.Do("tap Bg01_DoorOpen", "tap BtnClear", "wait 6.5", "tap BtnClear", "tap NextBtn", "wait 1");
-			Assert.Equal(route, PlayerPrefs.GetString("rank9"));
-			Assert.Equal(9, PlayerPrefs.GetInt("save"));
-			Assert.Equal(9, PlayerPrefs.GetInt("StageNo9"));
-			Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage9"));
-			Assert.Equal(9, PlayerPrefs.GetInt("MyScore"));
+			Play.Cleared(9, route);
 		}
 	}
 

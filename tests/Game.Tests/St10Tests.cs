@@ -18,11 +18,7 @@ public class St10Tests {
 				check(p);
 			}
 			p.Do("tap St10_Goal", "tap UpscreenCloseBtn", "tap BtnClear", "wait 6.5", "tap BtnClear", "tap NextBtn", "wait 1");
-			Assert.Equal(route, PlayerPrefs.GetString("rank10"));
-			Assert.Equal(10, PlayerPrefs.GetInt("save"));
-			Assert.Equal(10, PlayerPrefs.GetInt("StageNo10"));
-			Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage10"));
-			Assert.Equal(10, PlayerPrefs.GetInt("MyScore"));
+			Play.Cleared(10, route);
 			Assert.True(p.Printed("scene: st11"));
 		}
 	}
