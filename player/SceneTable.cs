@@ -227,6 +227,17 @@ public abstract class SceneTable {
 		Inactive("NGUI Root/Menu", "NGUI Root/Joint");
 	}
 
+	/// <summary>BarManager with the nend banner (640x100, on the bottom edge) and the ad views it places.</summary>
+	protected void BarManagerParts() {
+		Obj("BarManager", typeof(BarManager));
+		Obj("NendAdBanner", typeof(tk2dSprite));
+		Size("NendAdBanner", 640, 100);
+		Pos("NendAdBanner", 0, -518);
+		Obj("AdViewTop", typeof(AdView));
+		Obj("AdViewBottom", typeof(AdView));
+		Obj("AdWebViewIcon", typeof(AdView));
+	}
+
 	private void Each(string[] names, Action<GameObject> act) {
 		after.Add(() => {
 			foreach (string n in names) {

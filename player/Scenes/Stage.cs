@@ -125,13 +125,7 @@ public abstract class Stage : SceneTable {
 		Names("HeaderBannerBase");
 		Obj("NGUI Root/BottomToolbarAnchor", typeof(UIAnchor));
 		Obj("NGUI Root/BottomCursorbarAnchor", typeof(UIAnchor));
-		Obj("BarManager", typeof(BarManager));
-		Obj("NendAdBanner", typeof(tk2dSprite));
-		Size("NendAdBanner", 640, 100);
-		Pos("NendAdBanner", 0, -518);
-		Obj("AdViewTop", typeof(AdView));
-		Obj("AdViewBottom", typeof(AdView));
-		Obj("AdWebViewIcon", typeof(AdView));
+		BarManagerParts();
 		Obj("Toolarea", typeof(AdView));
 		Bind("BottomBar", "NGUI Root/BottomToolbar");
 

@@ -32,13 +32,7 @@ public class StageSelectScene : SceneTable {
 
 		// BarManager places the bottom bar and the ad views from the nend banner (on the bottom edge);
 		// here it does not send the banner's height to the tool area.
-		Obj("BarManager", typeof(BarManager));
-		Obj("NendAdBanner", typeof(tk2dSprite));
-		Size("NendAdBanner", 640, 100);
-		Pos("NendAdBanner", 0, -518);
-		Obj("AdViewTop", typeof(AdView));
-		Obj("AdViewBottom", typeof(AdView));
-		Obj("AdWebViewIcon", typeof(AdView));
+		BarManagerParts();
 		Obj("NGUI Root/BottomBar");
 	}
 }
