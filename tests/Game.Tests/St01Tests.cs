@@ -18,7 +18,7 @@ public class St01Tests {
 		Assert.True(p.Printed("label TimerLabel: 59:59"));
 		Assert.Contains(p.Lines, l => l.StartsWith("label TimerResultLabel: 59:"));
 		Play.Cleared(1, route);
-		Assert.Contains(p.Lines, l => l == "scene: st02" || l.StartsWith("error: Level 'St02'"));
+		Assert.True(p.Printed("scene: st02"));
 	}
 
 	[Theory]

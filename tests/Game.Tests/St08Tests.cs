@@ -13,6 +13,7 @@ public class St08Tests {
 			p.Do((Intro + "|" + taps + "|" + Key).Split('|'));
 			p.Do("tap Bg01_Door02", "tap UpscreenCloseBtn", "tap Bg01_DoorOpen", "tap BtnClear", "wait 6.5", "tap BtnClear", "tap NextBtn", "wait 1");
 			Play.Cleared(8, route);
+			Assert.True(p.Printed("scene: st09"));
 		}
 	}
 

@@ -13,6 +13,7 @@ public class St09Tests {
 			p.Do((Intro + "|" + taps).Split('|'));
 			p.Do("tap Bg01_DoorOpen", "tap BtnClear", "wait 6.5", "tap BtnClear", "tap NextBtn", "wait 1");
 			Play.Cleared(9, route);
+			Assert.True(p.Printed("scene: st10"));
 		}
 	}
 
