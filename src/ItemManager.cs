@@ -11,24 +11,21 @@ public class ItemManager : MonoBehaviour {
 	[SerializeField]
 	private UISprite[] item_view;//アイテム欄
 
-	private List<int> bar_id = new List<int>();
-	private List<string> bar_sprite = new List<string>();
+	private List<string> bar_sprite = new List<string>();//item_stateと同じ順
 
 	public void ItemGet(int id, string spriteName) {
 		if (item_state.Contains("Item" + id)) {
 			return;
 		}
 		item_state.Add("Item" + id);
-		bar_id.Add(id);
 		bar_sprite.Add(spriteName);
 		ItemView();
 	}
 
 	public void UseItemViewDisable(int id) {
-		int i = bar_id.IndexOf(id);
-		item_state.Remove("Item" + id);
+		int i = item_state.IndexOf("Item" + id);
 		if (i >= 0) {
-			bar_id.RemoveAt(i);
+			item_state.RemoveAt(i);
 			bar_sprite.RemoveAt(i);
 			ItemView();
 		}
