@@ -31,6 +31,8 @@ public abstract class SceneTable {
 	private readonly Dictionary<string, object> values = new Dictionary<string, object>();
 	private readonly List<Action> after = new List<Action>();
 	private readonly List<GameObject> made = new List<GameObject>();
+	// Lookups by path or name once the scene is built: the player asks for the same panels every frame.
+	private Dictionary<string, GameObject> lookups;
 
 	protected SceneTable(string name) {
 		Name = name;
@@ -278,6 +280,7 @@ public abstract class SceneTable {
 		foreach (Action a in after) {
 			a();
 		}
+		lookups = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
 	}
 
 	/// <summary>
@@ -285,6 +288,17 @@ public abstract class SceneTable {
 	/// counts and a missing object is made there.
 	/// </summary>
 	public GameObject Get(string path, bool create) {
+		GameObject go;
+		if (create || lookups == null) {
+			return Search(path, create);
+		}
+		if (!lookups.TryGetValue(path, out go)) {
+			lookups[path] = go = Search(path, false);
+		}
+		return go;
+	}
+
+	private GameObject Search(string path, bool create) {
 		GameObject found = null;
 		foreach (GameObject go in made) {
 			if (Path(go).Equals(path, StringComparison.OrdinalIgnoreCase)) {
