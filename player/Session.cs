@@ -15,7 +15,7 @@ public class Session {
 	private HashSet<string> openPanels = new HashSet<string>();
 	private string view;
 	private string[] items = new string[0];
-	private Dictionary<GameObject, string> looks = new Dictionary<GameObject, string>();
+	private Dictionary<GameObject, (bool shown, string sprite)> looks;
 
 	public Session(Action<string> output) {
 		this.output = output;
@@ -99,23 +99,20 @@ public class Session {
 
 	/// <summary>Scene objects shown or hidden, and sprites changed, since the last frame.</summary>
 	private void WatchLooks() {
-		Dictionary<GameObject, string> now = new Dictionary<GameObject, string>();
+		Dictionary<GameObject, (bool shown, string sprite)> now = new Dictionary<GameObject, (bool shown, string sprite)>();
 		foreach (GameObject go in Engine.Objects()) {
 			if (go.renderer == null || IsUi(go) || IsFrame(go)) {
 				continue;
 			}
 			tk2dSprite sprite = go.GetComponent<tk2dSprite>();
-			string look = (go.activeInHierarchy && go.renderer.enabled ? "shown" : "hidden") + "|" + (sprite == null ? "" : sprite.GetCurrentSpriteDef().name);
+			(bool shown, string sprite) look = (go.activeInHierarchy && go.renderer.enabled, sprite == null ? "" : sprite.GetCurrentSpriteDef().name);
 			now[go] = look;
-			string before;
-			if (looks != null && looks.TryGetValue(go, out before) && before != look) {
-				string[] a = before.Split('|');
-				string[] b = look.Split('|');
-				if (a[0] != b[0]) {
-					output(b[0] + ": " + go.name);
+			if (looks != null && looks.TryGetValue(go, out (bool shown, string sprite) before)) {
+				if (before.shown != look.shown) {
+					output((look.shown ? "shown: " : "hidden: ") + go.name);
 				}
-				if (a[1] != b[1]) {
-					output("sprite " + go.name + ": " + b[1]);
+				if (before.sprite != look.sprite) {
+					output("sprite " + go.name + ": " + look.sprite);
 				}
 			}
 		}
