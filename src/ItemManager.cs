@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Holds the items got in the stage ("Item" + id) and shows them in the item bar in the order they
-/// were got; a used item leaves both.
+/// were got; a used item leaves both. A tap on a held item in the bar opens its close-up.
 /// </summary>
 public class ItemManager : MonoBehaviour {
 
@@ -28,6 +28,13 @@ public class ItemManager : MonoBehaviour {
 			item_state.RemoveAt(i);
 			bar_sprite.RemoveAt(i);
 			ItemView();
+		}
+	}
+
+	//アイテム欄タップ：そのアイテムの上画面を開く
+	public void ItemTap(int slot) {
+		if (slot < bar_sprite.Count) {
+			GameObject.Find("GameManager").GetComponent<GameManager>().UpScreen(bar_sprite[slot], "ItemUp");
 		}
 	}
 

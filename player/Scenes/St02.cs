@@ -18,7 +18,7 @@ public class St02 : Stage {
 
 		// Close-ups: a tapped room object opens the panel of its name; the item close-ups the code opens.
 		Panel("St02_Box", "St02_Input", "St02_WhiteBoard", "St02_Hunger", "item_st02_eraser", "item_st02_cup", "item_st02_cup2",
-			"item_st02_hairpin", "item_st02_hairpin02", "item_st02_hunger2", "item_st01_key");
+			"item_st02_hairpin", "item_st02_hairpin02", "item_st02_hunger", "item_st02_hunger2", "item_st01_key");
 		Under("TextUp", "TextBg", "Btn_Yes", "Btn_No");
 		Under("St02_Box", "Up_St02_Box", "St02_Input", "St02_Key", "St02_Gusout", "St02_Gus");
 		Under("St02_Input", "input_00", "input_01", "input_02", "input_03", "input_04", "input_05", "input_06", "input_07",

@@ -19,8 +19,8 @@ public class St06 : Stage {
 		// Close-ups: the keypad, the magazine and the item screens. The lockers panel holds the
 		// keypad (St06_Input, which opens the keypad panel of its name), the lock and the signs;
 		// locker 3 and locker 4 each hold a key named St06_Key.
-		Panel("St06_Input", "St06_Magazine", "item_st06_met01", "item_st06_remover", "item_st06_met02", "item_st06_batch_02",
-			"item_st01_key");
+		Panel("St06_Input", "St06_Magazine", "item_st06_met01", "item_st06_batch_01", "item_st06_remover", "item_st06_cotton",
+			"item_st06_met02", "item_st06_batch_02", "item_st01_key");
 		Under("TextUp", "TextBg", "Btn_Yes", "Btn_No");
 		Under("Bg02_Rack", "St06_Hint01", "St06_Costume");
 		Under("Bg03_Locker", "St06_Input", "St06_Lock", "St06_Break", "St06_Sign_Fool", "St06_Sign2", "St06_Sign_Genius");
@@ -32,10 +32,10 @@ public class St06 : Stage {
 		Under("St06_Input", "input_00", "input_01", "input_02", "input_03", "input_04", "input_05", "input_06", "input_07",
 			"input_08", "input_09", "InputDelete", "InputEnter", "St06_Num_1", "St06_Num_2", "St06_Num_3", "St06_Num_4",
 			"St06_Num_5", "St06_Num_6", "Open_Text", "Error_Text");
-		// No item zoom: the cotton and the helmet are cleaned on the remover's screen, the badge on
-		// the clean helmet's.
-		Under("item_st06_remover", "Up_St06_Cotton", "St06_Mask", "Up_St06_Met01");
-		Under("item_st06_met02", "Up_St06_Batch01");
+		// The items' close-ups: the cotton soaks up the remover, which cleans the helmet and the badge.
+		Under("item_st06_cotton", "Up_St06_Cotton", "St06_Mask");
+		Under("item_st06_met01", "Up_St06_Met01");
+		Under("item_st06_batch_01", "Up_St06_Batch01");
 
 		Array("pass.display", "St06_Num_1", "St06_Num_2", "St06_Num_3", "St06_Num_4", "St06_Num_5", "St06_Num_6");
 		Array("pass.tenkey", "input_00", "input_01", "input_02", "input_03", "input_04", "input_05", "input_06", "input_07",

@@ -65,8 +65,8 @@ public class St10 : Stage {
 			"St10_Break", "St10_Fire_Dummy", "St10_Hint_Genius", "St10_Light_Mask", "St10_Light_Sprite", "Btn_Yes", "Btn_No",
 			"Up_St10_Box2", "St10_Nipper", "St10_Clip_Top");
 		// The mirror and its swipe area wait for the curtain and the mirror's tap; the menu waits for
-		// the intro's end. The fire's close-up stays tappable, so the cage can be cut when it is got.
-		Untappable("Bg03/Bg03_Mirror", "St10_Swipe", "Bg03_Curtain_Left_Close", "Bg03_Curtain_Right_Close", "St10_Kamaitachi",
+		// the intro's end; the fire's cage waits until its close-up is first closed.
+		Untappable("Bg03/Bg03_Mirror", "Up_St10_Fire", "St10_Swipe", "Bg03_Curtain_Left_Close", "Bg03_Curtain_Right_Close", "St10_Kamaitachi",
 			"Text_Bg", "St10_Light_Dummy", "St10_Clip_Dummy", "Up_St10_Box", "St10_Wire", "MenuBtn");
 	}
 }

@@ -90,6 +90,17 @@ public abstract class Stage : SceneTable {
 			"ResultRankEvil", "ResultRankGenius");
 		Untappable("ResultBg", "BtnClear");
 
+		// The item bar: eight slots in the bottom tool bar, shown as items fill them; a tap on one
+		// opens its item's close-up.
+		string[] slots = new string[8];
+		for (int i = 0; i < slots.Length; i++) {
+			slots[i] = "ItemSlot" + (i + 1);
+			Button(slots[i], "ItemManager.ItemTap(" + i + ")");
+		}
+		Under("NGUI Root/BottomToolbar", slots);
+		Array("item_view", slots);
+		Disabled(slots);
+
 		Button("LeftBtn", "BtnManager.PreLeftMove");
 		Button("RightBtn", "BtnManager.PreRightMove");
 		Button("BtnTap", "Manager.SerifuChange");

@@ -47,7 +47,8 @@ public class St06Tests {
 			+ "|tap BtnTap|tap BtnTap|tap BtnTap|tap BtnTap|tap BtnTap|tap BtnTap|tap BtnTap|tap BtnTap|tap BtnTap"
 			+ "|tap UpscreenCloseBtn|tap UpscreenCloseBtn|tap LeftBtn|tap Bg03_Locker|tap St06_Input|tap UpscreenCloseBtn|tap UpscreenCloseBtn"
 			+ "|tap LeftBtn|tap Bg02_Rack|tap Up_Bg02_Rack|tap St06_Costume|tap BtnTap|tap UpscreenCloseBtn|tap LeftBtn|tap LeftBtn"
-			+ "|tap Bg04_Mirror_02|tap St06_Cotton_Rev|tap BtnTap|tap Up_St06_Cotton|tap Up_St06_Met01|tap Up_St06_Batch01|tap UpscreenCloseBtn"
+			+ "|tap Bg04_Mirror_02|tap St06_Cotton_Rev|tap BtnTap|tap UpscreenCloseBtn|tap ItemSlot4|tap Up_St06_Cotton"
+			+ "|tap UpscreenCloseBtn|tap ItemSlot1|tap Up_St06_Met01|tap UpscreenCloseBtn|tap ItemSlot1|tap Up_St06_Batch01|tap UpscreenCloseBtn"
 			+ "|tap LeftBtn|tap Bg03_Locker|tap St06_Input|tap input_02|tap input_01|tap input_06|tap input_04|tap input_05|tap input_03"
 			+ "|tap InputEnter|tap BtnTap|tap UpscreenCloseBtn|tap Bg03_Locker_03|tap St06_Key|tap BtnTap|tap UpscreenCloseBtn|tap RightBtn|tap RightBtn")) {
 			Assert.True(p.Printed("sprite Up_St06_Magazine: st06_up_magazine02"));

@@ -48,7 +48,19 @@ public class St10Tests {
 	public void GeniusSetsTheClockCutsTheFireFreeAndTiesItToTheMopWithTheRope() {
 		Clear("genius", Mop + "|tap LeftBtn|tap Bg02_Clock|" + Taps("Up_Bg02_Clock_01", 4) + "|" + Taps("Up_Bg02_Clock_02", 9)
 			+ "|tap St10_Nipper|tap UpscreenCloseBtn|tap Bg02_Rack|tap Up_Bg02_Rack|tap St10_Rope|tap BtnTap|tap UpscreenCloseBtn"
-			+ "|tap LeftBtn|tap LeftBtn|tap St10_Fire|tap BtnTap|tap Up_St10_Fire|tap UpscreenCloseBtn|tap LeftBtn|tap St10_Curtain"
-			+ "|tap BtnTap|tap BtnTap|" + Mirror);
+			+ "|tap LeftBtn|tap LeftBtn|tap St10_Fire|tap BtnTap|tap UpscreenCloseBtn|tap ItemSlot4|tap Up_St10_Fire|tap UpscreenCloseBtn"
+			+ "|tap LeftBtn|tap St10_Curtain|tap BtnTap|tap BtnTap|" + Mirror);
+	}
+
+	[Fact]
+	public void TheMopOpenedFromTheBarTakesTheClipAndPullsTheScreenDown() {
+		using (Play p = new Play("st10")) {
+			p.Do((Intro + "|" + Mop + "|tap RightBtn|tap RightBtn|tap St10_Screen_Top|tap UpscreenCloseBtn|tap St10_WhiteBoard|tap BtnTap"
+				+ "|tap St10_Clip|tap BtnTap|tap UpscreenCloseBtn|tap ItemSlot1|tap Up_St10_Mop|tap BtnTap|tap UpscreenCloseBtn"
+				+ "|tap St10_Screen_Top").Split('|'));
+			Assert.True(p.Printed("item used: Item4"));
+			Assert.True(p.Printed("shown: St10_Screen"));
+			Assert.True(p.Printed("shown: St10_Hint_03"));
+		}
 	}
 }
