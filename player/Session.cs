@@ -200,15 +200,18 @@ public class Session {
 	private GameObject BlockerOver(GameObject target) {
 		bool ui = IsUi(target);
 		GameObject top = null;
+		int topDepth = 0;
 		foreach (string name in Scene.Blockers) {
 			GameObject b = Scene.Get(name, false);
-			if (b == null || b == target || !b.activeInHierarchy || IsUi(b) != ui) {
+			// The UI lies over the scene: a UI blocker covers both, a scene blocker only the scene.
+			if (b == null || b == target || !b.activeInHierarchy || (ui && !IsUi(b))) {
 				continue;
 			}
-			bool on = ui ? b.collider2D.enabled : b.collider.enabled;
+			bool on = IsUi(b) ? b.collider2D.enabled : b.collider.enabled;
 			int depth = Scene.Depths.ContainsKey(name) ? Depth(b) : 100;
-			if (on && depth > Depth(target) && (top == null || depth > Depth(top))) {
+			if (on && depth > Depth(target) && (top == null || depth > topDepth)) {
 				top = b;
+				topDepth = depth;
 			}
 		}
 		return top;

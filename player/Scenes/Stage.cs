@@ -89,6 +89,10 @@ public abstract class Stage : SceneTable {
 		Disabled("ResultBg", "ResultStageBase", "ResultCutInBase", "ResultRankBase", "ResultTimeBase", "BtnClear", "ResultRankFool",
 			"ResultRankEvil", "ResultRankGenius");
 		Untappable("ResultBg", "BtnClear");
+		// While a line waits, BtnTap covers the room and the buttons; at the result, ResultBg does,
+		// under the clear button and the joint screen's buttons.
+		Blocker("BtnTap", "ResultBg");
+		Depth(110, "BtnClear", "NextBtn", "JointRetry", "JointHome");
 
 		// The item bar: eight slots in the bottom tool bar, shown as items fill them; a tap on one
 		// opens its item's close-up.

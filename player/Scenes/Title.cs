@@ -2,7 +2,8 @@
 // GameManager with the managers and UI objects it reads, the title's buttons, the overwrite
 // question, the opening dialogue, the collection of endings with its six doors and the memo. The
 // fade sprite FadeBg blocks the title's buttons while its collider is on (from the start while the
-// cross-promotion panel shows, and while the collection is open); the panels' buttons lie above it.
+// cross-promotion panel shows, and while the collection is open); the panels' buttons lie above it,
+// and the open collection, the memo and the overwrite question cover the title.
 public class Title : SceneTable {
 	public Title() : base("Title") {
 	}
@@ -39,11 +40,13 @@ public class Title : SceneTable {
 			Under("NGUI Root/Title", "Test" + i);
 			Button("Test" + i, "Manager.test" + i);
 		}
-		Inactive("Overwrite", "Collection", "Memo", "Opening", "MemoBtn");
+		Bind("closeButton", "CloseBtn");
+		Inactive("Overwrite", "Collection", "Memo", "Opening", "MemoBtn", "CloseBtn");
 		Untappable(doors);
 		Alpha(0, "FadeBg");
-		Blocker("FadeBg", "Overwrite", "Memo");
+		Blocker("FadeBg", "Overwrite", "Memo", "Collection");
 		Depth(10, "FadeBg");
+		Depth(15, "Collection");
 		Depth(5, "Overwrite", "Memo");
 		Depth(6, "YesBtn", "NoBtn", "MemoCloseBtn");
 		Depth(20, "CloseBtn", "CollectionCloseBtn");

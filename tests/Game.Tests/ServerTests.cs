@@ -36,7 +36,7 @@ public class ServerTests {
 	[Fact]
 	public void TheHintButtonLoadsTheStagesHintAndClosingHidesItAndBringsTheRectangleBack() {
 		using (Play p = new Play("st07")) {
-			p.Do("wait 4", "tap MenuBtn", "tap MenuHint");
+			p.Do("wait 4", "tap BtnTap", "tap UpscreenCloseBtn", "tap MenuBtn", "tap MenuHint");
 			WebViewObject web = Session.Find<WebViewObject>();
 			Assert.Equal("http://game-server.example/prison/hint.php?os=android&stage=7&adenable=adon&answer=on", web.url);
 			Assert.Contains("Hint for stage 7", web.page);

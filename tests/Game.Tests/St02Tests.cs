@@ -39,13 +39,27 @@ public class St02Tests {
 		}
 	}
 
+	[Fact]
+	public void TheResultCoversTheMenuTheArrowsAndTheRoom() {
+		using (Play p = Opened()) {
+			p.Do("tap RightBtn", "tap St02_Box", "tap St02_Input", "tap input_08", "tap input_04", "tap input_02", "tap input_00", "tap InputEnter",
+				"tap St02_Key", "tap BtnTap", "tap UpscreenCloseBtn", "tap LeftBtn", "tap Bg01_Door02", "tap UpscreenCloseBtn", "tap Bg01_DoorOpen",
+				"wait 0.5", "tap MenuBtn", "tap LeftBtn", "tap Bg01_Switch", "wait 1.5");
+			Assert.True(p.Printed("tap MenuBtn: blocked by ResultBg"));
+			Assert.True(p.Printed("tap LeftBtn: blocked by ResultBg"));
+			Assert.True(p.Printed("tap Bg01_Switch: blocked by ResultBg"));
+			Assert.Null(GameObject.Find("Menu"));
+			Assert.Equal("59:57", GameObject.Find("TimerLabel").GetComponent<UILabel>().text);
+		}
+	}
+
 	// The hairpin taken after the cup is filled is bent from its own close-up, which must close.
 	[Fact]
 	public void HairpinBentInHotWaterPicksTheLockOnYes() {
 		using (Play p = Opened()) {
 			p.Do("tap RightBtn", "tap RightBtn", "tap St02_WhiteBoard", "tap Item2", "tap UpscreenCloseBtn", "swipe Up_St02_WhiteBoard 600 0",
 				"tap UpscreenCloseBtn", "tap LeftBtn", "tap Bg02_Drink", "tap Item4", "tap UpscreenCloseBtn", "tap St02_Pot", "tap UpscreenCloseBtn",
-				"tap UpscreenCloseBtn", "tap RightBtn", "tap RightBtn", "tap Bg04_Mirror_02", "tap St02_Hairpin", "tap Up_St02_Hairpin", "tap BtnTap",
+				"tap UpscreenCloseBtn", "tap RightBtn", "tap RightBtn", "tap Bg04_Mirror_02", "tap St02_Hairpin", "tap BtnTap", "tap Up_St02_Hairpin", "tap BtnTap",
 				"tap BtnTap", "tap UpscreenCloseBtn", "tap RightBtn", "tap Bg01_Door02", "tap Btn_No", "tap Bg01_Door02", "tap Btn_Yes", "tap BtnTap");
 			Cleared(p, "evil");
 		}

@@ -45,8 +45,8 @@ public class St04Tests {
 	[Fact]
 	public void MeltingTheCostumeGivesTheEvilCode() {
 		using (Play p = Start()) {
-			p.Do("tap St04_Costume", "tap St04_Memo", "tap UpscreenCloseBtn", "tap St04_Steam", "tap BtnTap", "tap UpscreenCloseBtn",
-				"tap St04_Costume", "tap Up_St04_Costume", "tap BtnTap", "wait 0.1", "tap Btn_Yes", "wait 1.5", "tap BtnTap", "tap BtnTap",
+			p.Do("tap St04_Costume", "tap BtnTap", "tap BtnTap", "tap St04_Memo", "tap UpscreenCloseBtn", "tap BtnTap", "tap BtnTap",
+				"tap St04_Steam", "tap BtnTap", "tap UpscreenCloseBtn", "tap St04_Costume", "tap BtnTap", "tap BtnTap", "tap Up_St04_Costume", "tap BtnTap", "wait 0.1", "tap Btn_Yes", "wait 1.5", "tap BtnTap", "tap BtnTap",
 				"tap UpscreenCloseBtn", "tap LeftBtn", "tap LeftBtn", "tap St04_Box", "tap St04_Input")
 				.Do(Code("403342")).Do("tap BtnTap").Do(Exit);
 			Assert.True(p.Printed("item used: Item2"));
@@ -57,9 +57,9 @@ public class St04Tests {
 	[Fact]
 	public void IroningTheMiddleWigGivesTheGeniusCode() {
 		using (Play p = Start()) {
-			p.Do("tap St04_Costume", "tap St04_Memo", "tap UpscreenCloseBtn", "tap BtnTap", "tap BtnTap", "tap UpscreenCloseBtn",
-				"tap LeftBtn", "tap Bg04_Mirror_02", "tap St04_Middle", "tap UpscreenCloseBtn", "tap RightBtn", "tap St04_Costume",
-				"tap St04_Hair", "tap BtnTap", "tap UpscreenCloseBtn", "tap LeftBtn", "tap Bg04_Mirror_02", "tap Up_St04_Wig_02",
+			p.Do("tap St04_Costume", "tap BtnTap", "tap BtnTap", "tap St04_Memo", "tap UpscreenCloseBtn", "tap BtnTap", "tap BtnTap",
+				"tap UpscreenCloseBtn", "tap LeftBtn", "tap Bg04_Mirror_02", "tap St04_Middle", "tap UpscreenCloseBtn", "tap RightBtn",
+				"tap St04_Costume", "tap BtnTap", "tap BtnTap", "tap St04_Hair", "tap BtnTap", "tap UpscreenCloseBtn", "tap LeftBtn", "tap Bg04_Mirror_02", "tap Up_St04_Wig_02",
 				"tap Up_St04_Wig_02", "tap UpscreenCloseBtn", "tap LeftBtn", "tap St04_Box", "tap St04_Input")
 				.Do(Code("483957")).Do("tap BtnTap").Do(Exit);
 			Assert.True(p.Printed("sprite Up_St04_Wig_02: st04_up_wig_02_02_back"));

@@ -63,4 +63,15 @@ public class St10Tests {
 			Assert.True(p.Printed("shown: St10_Hint_03"));
 		}
 	}
+
+	[Fact]
+	public void WhileALineWaitsATapOnTheClipOnlyMovesTheLineOn() {
+		using (Play p = new Play("st10")) {
+			p.Do((Intro + "|" + Mop + "|tap RightBtn|tap RightBtn|tap St10_Screen_Top|tap UpscreenCloseBtn|tap St10_WhiteBoard"
+				+ "|tap St10_Clip").Split('|'));
+			Assert.True(p.Printed("tap St10_Clip: blocked by BtnTap"));
+			Assert.True(p.Printed("say kii_normal: Below it, a mirror is drawn with an arrow pointing right."));
+			Assert.False(p.Printed("say kii_happy: I got the clip."));
+		}
+	}
 }

@@ -37,11 +37,13 @@ public class TitleTests {
 	}
 
 	[Fact]
-	public void CollectionBlocksTheTitleUntilItsCloseButton() {
+	public void TheOpenCollectionCoversTheTitleAndTheClosedPanelsButtonIsGone() {
 		using (Play p = new Play("Title")) {
-			p.Do("tap CloseBtn", "tap CollectionBtn", "tap ReviewBtn");
+			p.Do("tap CloseBtn", "tap CollectionBtn", "tap CloseBtn", "tap SelectBtn", "wait 1.5");
 			Assert.NotNull(GameObject.Find("Collection"));
-			Assert.True(p.Printed("tap ReviewBtn: blocked by FadeBg"));
+			Assert.True(p.Printed("tap CloseBtn: not shown"));
+			Assert.True(p.Printed("tap SelectBtn: blocked by Collection"));
+			Assert.Equal("Title", p.Level);
 			p.Do("tap CollectionCloseBtn", "tap ReviewBtn");
 			Assert.Null(GameObject.Find("Collection"));
 			Assert.Equal(3, p.Lines.FindAll(l => l == "ad: cross-promotion panel closed").Count);
