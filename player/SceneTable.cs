@@ -21,6 +21,7 @@ public abstract class SceneTable {
 	public readonly Dictionary<string, string[]> Buttons = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
 	public readonly Dictionary<string, int> Depths = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 	public readonly List<string> Blockers = new List<string>();
+	public readonly HashSet<string> Unprinted = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 	public string UiRoot = "NGUI Root";
 
 	private readonly List<KeyValuePair<string, Type[]>> declared = new List<KeyValuePair<string, Type[]>>();
@@ -189,6 +190,11 @@ public abstract class SceneTable {
 		Blockers.AddRange(names);
 	}
 
+	/// <summary>UI sprites whose looks the player doesn't print, as other lines say them.</summary>
+	protected void Unprint(params string[] names) {
+		Unprinted.UnionWith(names);
+	}
+
 	/// <summary>Drawing order for blockers: a higher depth lies on top.</summary>
 	protected void Depth(int depth, params string[] names) {
 		foreach (string n in names) {
@@ -215,6 +221,8 @@ public abstract class SceneTable {
 		Under("NGUI Root/Joint", "JointStNum");
 		Obj("NGUI Root/SerifuFrame/SerifuLabel", typeof(UILabel));
 		Array("UiBtn", "LeftBtn", "RightBtn");
+		// The arrows follow the panels, and the say lines tell the dialogue's frame, faces and names.
+		Unprint("LeftBtn", "RightBtn", "SerifuFrame", "Kii", "Aya", "CharaNameLeft", "CharaNameRight");
 		Bind("MenuOpen", "MenuBtn");
 		Bind("MenuObj", "Menu");
 		Bind("JointObj", "NGUI Root/Joint");

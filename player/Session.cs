@@ -97,15 +97,25 @@ public class Session {
 		WatchLooks();
 	}
 
-	/// <summary>Scene objects shown or hidden, and sprites changed, since the last frame.</summary>
+	/// <summary>Scene objects and UI sprites shown or hidden, and sprites changed, since the last frame.</summary>
 	private void WatchLooks() {
 		Dictionary<GameObject, (bool shown, string sprite)> now = new Dictionary<GameObject, (bool shown, string sprite)>();
 		foreach (GameObject go in Engine.Objects()) {
-			if (go.renderer == null || IsUi(go) || IsFrame(go)) {
+			if (go.renderer == null || IsFrame(go)) {
 				continue;
 			}
-			tk2dSprite sprite = go.GetComponent<tk2dSprite>();
-			(bool shown, string sprite) look = (go.activeInHierarchy && go.renderer.enabled, sprite == null ? "" : sprite.GetCurrentSpriteDef().name);
+			(bool shown, string sprite) look;
+			if (IsUi(go)) {
+				UIWidget w = go.GetComponent<UISprite>() ?? (UIWidget)go.GetComponent<UI2DSprite>();
+				if (w == null || Scene.Unprinted.Contains(go.name)) {
+					continue;
+				}
+				UISprite ui = w as UISprite;
+				look = (go.activeInHierarchy && w.enabled && w.color.a > 0, ui == null ? "" : ui.spriteName);
+			} else {
+				tk2dSprite sprite = go.GetComponent<tk2dSprite>();
+				look = (go.activeInHierarchy && go.renderer.enabled, sprite == null ? "" : sprite.GetCurrentSpriteDef().name);
+			}
 			now[go] = look;
 			if (looks != null && looks.TryGetValue(go, out (bool shown, string sprite) before)) {
 				if (before.shown != look.shown) {

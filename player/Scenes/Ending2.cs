@@ -7,7 +7,7 @@ public class Ending2Scene : SceneTable {
 
 	protected override void Table() {
 		Obj("Ending2", typeof(Ending2));
-		Under("Characters", "Fooko_Base", "Fooko_Base/Fooko_Face", "HooChan_Base", "HooChan_Base/HooChan_Face");
+		Under("NGUI Root/Characters", "Fooko_Base", "Fooko_Base/Fooko_Face", "HooChan_Base", "HooChan_Base/HooChan_Face");
 		Under("NGUI Root", "BtnTap");
 		Inactive("Fooko_Base", "HooChan_Base");
 		Button("BtnTap", "Ending2.tapaction2");

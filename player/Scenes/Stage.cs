@@ -104,6 +104,7 @@ public abstract class Stage : SceneTable {
 		Under("NGUI Root/BottomToolbar", slots);
 		Array("item_view", slots);
 		Disabled(slots);
+		Unprint(slots);
 
 		Button("LeftBtn", "BtnManager.PreLeftMove");
 		Button("RightBtn", "BtnManager.PreRightMove");

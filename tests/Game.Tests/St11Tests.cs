@@ -21,7 +21,7 @@ public class St11Tests {
 		using (Play p = new Play("st11", saved.ToArray())) {
 			ManagerSt11 m = Session.Find<ManagerSt11>();
 			Assert.Equal(rank, PlayerPrefs.GetString("AllClearRank"));
-			Assert.Equal("all_rank_" + rank.ToLower(), m.Ending_Rank.spriteName);
+			Assert.True(p.Printed("sprite Ending_Rank: all_rank_" + rank.ToLower()));
 			Assert.Equal(new[] { genius, fool, evil }, new[] { Lit(m.Genius_Bar), Lit(m.Fool_Bar), Lit(m.Evil_Bar) });
 		}
 	}
