@@ -111,7 +111,7 @@ public class Session {
 					continue;
 				}
 				UISprite ui = w as UISprite;
-				look = (go.activeInHierarchy && w.enabled && w.color.a > 0, ui == null ? "" : ui.spriteName);
+				look = (go.activeInHierarchy && Seen(w), ui == null ? "" : ui.spriteName);
 			} else {
 				tk2dSprite sprite = go.GetComponent<tk2dSprite>();
 				look = (go.activeInHierarchy && go.renderer.enabled, sprite == null ? "" : sprite.GetCurrentSpriteDef().name);
@@ -170,6 +170,11 @@ public class Session {
 		return false;
 	}
 
+	/// <summary>A UI widget is seen while it is enabled and not clear.</summary>
+	private static bool Seen(UIWidget w) {
+		return w.enabled && w.color.a >= 0.001f;
+	}
+
 	/// <summary>Why the object can't be tapped now, or null when it can.</summary>
 	private string Refusal(GameObject go) {
 		if (!go.activeInHierarchy) {
@@ -183,7 +188,7 @@ public class Session {
 			if (!go.collider2D.enabled) {
 				return "not tappable now";
 			}
-			if (w != null && (!w.enabled || w.color.a < 0.001f)) {
+			if (w != null && !Seen(w)) {
 				return "not shown";
 			}
 			return null;
