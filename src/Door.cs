@@ -68,7 +68,7 @@ public class Door : MonoBehaviour
 		else if (ClearFlg == false)
 		{
 			//失敗セリフ
-			CM.CharaFaceChange("serifu_chara_bad");
+			CM.CharaFaceChange("kii_despair");
 			//セリフカードを奥から手前へ
 			this.BtnManager.SendMessage("UpScreen", "SerifuUp");
 		}

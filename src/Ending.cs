@@ -98,14 +98,14 @@ public class Ending : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Alpha is set to sec - aTime, so it starts at 1 only when sec is 1; with sec = 1.5 the first
-	/// frames clamp above 1. Time advances at half speed: 1.5 s takes about 3 s.
+	/// Alpha falls as 1 - aTime / sec from 1 to 0. Time advances at half speed: 1.5 s takes about
+	/// 3 s.
 	/// </summary>
 	public IEnumerator GoAlpha0(UISprite sprite, float sec){
 		float aTime = 0;
 		while (aTime < sec) {
 			aTime += Time.deltaTime / 2;
-			sprite.color = new Color( sprite.color.r,sprite.color.g,sprite.color.b,sec-aTime );
+			sprite.color = new Color( sprite.color.r,sprite.color.g,sprite.color.b,1 - aTime / sec );
 			yield return 0;
 		}
 		yield return 0;

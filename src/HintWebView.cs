@@ -82,8 +82,8 @@ public class HintWebView : MonoBehaviour {
 
 				try {
 					isinit = true;
-					// The top margin of 100 leaves room above the web view.
-					webviewobj.SetMargins(0, 100, 0, 0);
+					// The top margin is the frame's distance from the screen top, worked out in Start.
+					webviewobj.SetMargins(0, top, 0, 0);
 				} catch(Exception ex) {
 					string msg = PublicMethod.StringBuild("HintWebView---->Init SetMargins Err!!\n", ex.Message);
 					Debug.LogWarning(msg);

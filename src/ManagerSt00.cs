@@ -99,7 +99,7 @@ public class ManagerSt00 : MonoBehaviour
 
     /// <summary>
     /// Same timing as in TitleManager: halved deltaTime makes the fade last 2 × sec seconds, going
-    /// from alpha sec to 0.
+    /// from alpha 1 to 0.
     /// </summary>
     public IEnumerator GoAlpha0(tk2dSprite sprite, float sec)
     {
@@ -107,7 +107,7 @@ public class ManagerSt00 : MonoBehaviour
         while (aTime < sec)
         {
             aTime += Time.deltaTime / 2.0f;
-            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, 1 - aTime / sec);
             yield return 0;
         }
         yield return 0;

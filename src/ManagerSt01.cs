@@ -623,8 +623,7 @@ public class ManagerSt01 : MonoBehaviour {
 			// Time is halved, so the fade takes 2 * sec real seconds. Example: sec 1 fades over
 			// about 2 seconds.
 			aTime += Time.deltaTime/2.0f;
-			// Alpha is sec - aTime, so it starts at sec and only gives full opacity when sec is 1.
-			sprite.color = new Color(sprite.color.r,sprite.color.g, sprite.color.b,sec - aTime);
+			sprite.color = new Color(sprite.color.r,sprite.color.g, sprite.color.b,1 - aTime / sec);
 			yield return 0;
 		}
 

@@ -365,7 +365,7 @@ public class ManagerSt02 : MonoBehaviour {
 			if(IM.item_state.Contains("Item8") && obj.oyu_flg && obj.hunger_flg){
 				AudioController.Play("jororo");
 				obj.henkei = true;
-                IM.UseItemViewDisable(6);
+                IM.UseItemViewDisable(8);
 				StartCoroutine("OyuAction");	
 				obj.hunger_flg = false;
 			};
@@ -396,7 +396,7 @@ public class ManagerSt02 : MonoBehaviour {
 			//黒フェード
 			obj.TextBg.SetColor(0);
 			//渡されるアイテム修正
-			IM.UseItemViewDisable(1);
+			IM.UseItemViewDisable(5);
 			//ボタン非表示
 			evil.btn_yes.renderer.enabled = false;
 			evil.btn_yes.collider.enabled = false;
@@ -631,8 +631,9 @@ public class ManagerSt02 : MonoBehaviour {
 			AudioController.Play("hirameki");
 			SerifuCnt = 16;
 			SerifuChange();
-		}else if(hint.St02_Hint_01.color.a > 0.9f){
-			hint.scrub_flg2 = "scrub_after";
+			if(hint.St02_Hint_01.color.a > 0.9f){
+				hint.scrub_flg2 = "scrub_after";
+			}
 		}
 	}
 	

@@ -492,9 +492,7 @@ public class ManagerSt04 : MonoBehaviour {
 			// Time is halved, so a fade of sec takes about 2*sec seconds of real time. For
 			// example, 0.5 takes about 1 second.
 			aTime += ((Time.deltaTime) / 2.0f); // 速さ調整
-			// Alpha is sec - aTime, so it starts at full alpha only when sec is 1. With 0.5 it
-			// starts at half alpha.
-			sprite.color = new Color (sprite.color.r, sprite.color.g, sprite.color.b, (sec-aTime));
+			sprite.color = new Color (sprite.color.r, sprite.color.g, sprite.color.b, (1 - aTime / sec));
 			yield return 0;
 		}
 		yield return 0;

@@ -289,10 +289,10 @@ public class ManagerSt05 : MonoBehaviour
         }
 
         // Bg03_Locker_01~4.
-        if (GimmicName.Contains("Bg03_Locker_0"))
+        if (GimmicName.Contains("Bg03_Locker_0") && GimmicName != "Bg03_Locker_05")
         {
-            // Contains also matches "Bg03_Locker_05" and "Bg03_Locker_03". Those names run
-            // GimmicLockerAll as well as their own handlers further down.
+            // Contains also matches "Bg03_Locker_03", which runs GimmicLockerAll as well as its
+            // own handler further down; locker 05 has only its own.
             GimmicLockerAll();
         }
 
@@ -1219,13 +1219,10 @@ public class ManagerSt05 : MonoBehaviour
             // 数字ロック解放.
             AudioController.Play("hirameki");
             com.number = true;
-        }
-        else if (scrub.hint_crash01.color.a < 0.2f)
-        {
-            // The branch above catches alpha < 0.5 first, and 0.2 is below 0.5, so this branch is
-            // never reached as written. A test placed in this order will not move state to
-            // scrub_after.
-            scrub.state = "scrub_after";
+            if (scrub.hint_crash01.color.a < 0.2f)
+            {
+                scrub.state = "scrub_after";
+            }
         }
     }
 

@@ -589,7 +589,7 @@ public class ManagerSt07 : MonoBehaviour {
         number.sprt[num].renderer.enabled = true;
         yield return new WaitForSeconds(0.1f);
         number.sprt[num].renderer.enabled = false;
-        StopCoroutine(push);
+        yield break;
     }
 
     void NumberCheck()

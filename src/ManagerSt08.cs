@@ -534,7 +534,7 @@ public class ManagerSt08 : MonoBehaviour
                     com.st10_line_dummy.renderer.enabled = true;
                 }
                 input.st08_input.renderer.enabled = true;
-                com.st10_line_dummy.enabled = true;
+                com.st10_line_dummy.renderer.enabled = true;
                 
             }
             else if (Sub.common.bg02_rack_flg)

@@ -1021,17 +1021,15 @@ public class ManagerSt10 : MonoBehaviour
     /// </summary>
     void SwipeCheck()
     {
-        // The larger axis of the drag decides the direction. Any drag past 50 px counts as right
-        // or up. The else-if checks are one-sided: a drag of -30 px or -100 px both fail the first
-        // test, but -30 passes "-50 < x" while -100 does not. So only short reverse drags yield
-        // left or down, and equal |x| and |y| yields nothing.
+        // The larger axis of the drag decides the direction; a drag must pass 50 px that way to
+        // count, and equal |x| and |y| yields nothing.
         if (Mathf.Abs(swipe.Direction_Pos.y) < Mathf.Abs(swipe.Direction_Pos.x))
         {
             if (50.0f < swipe.Direction_Pos.x)
             {
                 SwipeAction(3);
             }
-            else if (-50.0f < swipe.Direction_Pos.x)
+            else if (swipe.Direction_Pos.x < -50.0f)
             {
 
                 SwipeAction(4);
@@ -1044,7 +1042,7 @@ public class ManagerSt10 : MonoBehaviour
 
                 SwipeAction(1);
             }
-            else if (-50.0f < swipe.Direction_Pos.y)
+            else if (swipe.Direction_Pos.y < -50.0f)
             {
 
                 SwipeAction(2);

@@ -13,7 +13,7 @@ public class TwitterBtn : MonoBehaviour {
 	
 	/// <summary>
 	/// Posts the saved score; the server's reply text becomes the post body, URL-escaped into the
-	/// share link.
+	/// share link. A failed request opens nothing.
 	/// </summary>
 	public IEnumerator sendTwitter () {
 		
@@ -27,6 +27,7 @@ public class TwitterBtn : MonoBehaviour {
 		yield return www;		
 		
 		Debug.Log (www.text);
+		if (www.error != null) yield break;
 		
 		string format = "https://twitter.com/intent/tweet?&text={0}";
 		string url = string.Format(format,WWW.EscapeURL(www.text));

@@ -36,10 +36,10 @@ public class UiToolBarManager : MonoBehaviour {
 		// GetFloat gives 0.
 		Vector3 FooterBannerSize = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width * 0.5f,FooterBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y * PlayerPrefs.GetFloat("WebDpiRatio"),0));
 
-		// Banner height in world units from its renderer bounds, plus the saved offset, used as
+		// Banner height in screen pixels from its renderer bounds, plus the saved offset, used as
 		// the anchor's pixel offset.
-		BottomToolBarAnchor.pixelOffset.y = FooterBannerBase.renderer.bounds.max.y - FooterBannerBase.renderer.bounds.min.y + ToolPos;
-		BottomCursorBarAnchor.pixelOffset.y = FooterBannerBase.renderer.bounds.max.y - FooterBannerBase.renderer.bounds.min.y + CursorPos;
+		BottomToolBarAnchor.pixelOffset.y = Camera.main.WorldToScreenPoint (FooterBannerBase.renderer.bounds.max).y - Camera.main.WorldToScreenPoint (FooterBannerBase.renderer.bounds.min).y + ToolPos;
+		BottomCursorBarAnchor.pixelOffset.y = Camera.main.WorldToScreenPoint (FooterBannerBase.renderer.bounds.max).y - Camera.main.WorldToScreenPoint (FooterBannerBase.renderer.bounds.min).y + CursorPos;
 
 		// Screen.height is the top edge, so the top toolbar is centred there.
 		Vector3 TopToolbarpos = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width * 0.5f,Screen.height,0));

@@ -62,7 +62,7 @@ public class LayoutTests {
 			Assert.Equal(flag, p.Printed("sound: ドアが開く音"));
 			Assert.Equal(flag ? "2_door_open" : "Door", Get(p, "Door").GetComponent<tk2dSprite>().GetCurrentSpriteDef().name);
 			Assert.Equal(!flag, Get(p, "Door").collider.enabled);
-			Assert.Equal(!flag, p.Printed("log: NoSprite:serifu_chara_bad") && p.Printed("error: SendMessage UpScreen has no receiver!"));
+			Assert.Equal(!flag, Get(p, "Kii").GetComponent<UISprite>().spriteName == "kii_despair" && p.Printed("error: SendMessage UpScreen has no receiver!"));
 			Assert.False(Get(p, "ClearObj").collider.enabled);
 			p.Do("wait 0.2");
 			Assert.Equal(flag, Get(p, "ClearObj").collider.enabled);

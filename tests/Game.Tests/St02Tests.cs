@@ -54,11 +54,14 @@ public class St02Tests {
 	}
 
 	// The hairpin taken after the cup is filled is bent from its own close-up, which must close.
+	// The whiteboard scrubbed clear finishes its fade by itself and uses up the eraser.
 	[Fact]
 	public void HairpinBentInHotWaterPicksTheLockOnYes() {
 		using (Play p = Opened()) {
-			p.Do("tap RightBtn", "tap RightBtn", "tap St02_WhiteBoard", "tap Item2", "tap UpscreenCloseBtn", "swipe Up_St02_WhiteBoard 600 0",
-				"tap UpscreenCloseBtn", "tap LeftBtn", "tap Bg02_Drink", "tap Item4", "tap UpscreenCloseBtn", "tap St02_Pot", "tap UpscreenCloseBtn",
+			p.Do("tap RightBtn", "tap RightBtn", "tap St02_WhiteBoard", "tap Item2", "tap UpscreenCloseBtn", "swipe Up_St02_WhiteBoard 2000 0", "swipe Up_St02_WhiteBoard 10 0",
+				"wait 0.1");
+			Assert.True(p.Printed("item used: Item2"));
+			p.Do("tap UpscreenCloseBtn", "tap LeftBtn", "tap Bg02_Drink", "tap Item4", "tap UpscreenCloseBtn", "tap St02_Pot", "tap UpscreenCloseBtn",
 				"tap UpscreenCloseBtn", "tap RightBtn", "tap RightBtn", "tap Bg04_Mirror_02", "tap St02_Hairpin", "tap BtnTap", "tap Up_St02_Hairpin", "tap BtnTap",
 				"tap BtnTap", "tap UpscreenCloseBtn", "tap RightBtn", "tap Bg01_Door02", "tap Btn_No", "tap Bg01_Door02", "tap Btn_Yes", "tap BtnTap");
 			Cleared(p, "evil");

@@ -37,6 +37,7 @@ public class St05Tests {
 		using (Play p = Start()) {
 			p.Do("tap LeftBtn", "tap Bg04_Mirror_02", "swipe Up_St05_Touch 2000 0", "swipe Up_St05_Touch 10 0", "tap UpscreenCloseBtn", "tap Bg04_Mirror_02");
 			Assert.True(p.Printed("sound: hirameki"));
+			Assert.True(p.Printed("say kii_happy: The fog is all wiped off."));
 			Assert.True(p.Printed("say kii_normal: With the fog wiped off, numbers show on the mirror: 857."));
 			p.Do("tap UpscreenCloseBtn", "tap LeftBtn", "tap Bg03_Locker", "tap St05_Input", "tap input_08", "tap input_05", "tap input_07", "tap InputEnter");
 			p.Do("tap BtnTap", "tap Bg03_Locker_03", "tap St05_Scissors", "tap UpscreenCloseBtn", "tap LeftBtn");
