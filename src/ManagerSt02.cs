@@ -609,24 +609,24 @@ public class ManagerSt02 : MonoBehaviour {
 		// 0.3 + 0.7 × 0.2 = 0.44.
 		if(hint.Direction_Pos.x > 50.0f){
 			AudioController.Play("kyu-kyu");
-			float alpha_a = Mathf.Lerp(hint.St02_Hint_01.color.a,1,(hint.Direction_Pos.x * 0.001f));
-			hint.St02_Hint_01.SetColor(alpha_a);
-			hint.St02_HintDummy_01.SetColor(alpha_a);
+			float alpha = Mathf.Lerp(hint.St02_Hint_01.color.a,1,(hint.Direction_Pos.x * 0.001f));
+			hint.St02_Hint_01.SetColor(alpha);
+			hint.St02_HintDummy_01.SetColor(alpha);
 		}else if(hint.Direction_Pos.x < -50.0f){
 			AudioController.Play("kyu-kyu");
-			float alpha_b = Mathf.Lerp(hint.St02_Hint_01.color.a,1,(hint.Direction_Pos.x * -0.001f));
-			hint.St02_Hint_01.SetColor(alpha_b);
-			hint.St02_HintDummy_01.SetColor(alpha_b);
+			float alpha = Mathf.Lerp(hint.St02_Hint_01.color.a,1,(hint.Direction_Pos.x * -0.001f));
+			hint.St02_Hint_01.SetColor(alpha);
+			hint.St02_HintDummy_01.SetColor(alpha);
 		}else if(hint.Direction_Pos.y > 50.0f){
 			AudioController.Play("kyu-kyu");
-			float alpha_c = Mathf.Lerp(hint.St02_Hint_01.color.a,1,(hint.Direction_Pos.y * 0.001f));
-			hint.St02_Hint_01.SetColor(alpha_c);
-			hint.St02_HintDummy_01.SetColor(alpha_c);
+			float alpha = Mathf.Lerp(hint.St02_Hint_01.color.a,1,(hint.Direction_Pos.y * 0.001f));
+			hint.St02_Hint_01.SetColor(alpha);
+			hint.St02_HintDummy_01.SetColor(alpha);
 		}else if(hint.Direction_Pos.y < -50.0f){
 			AudioController.Play("kyu-kyu");
-			float alpha_d = Mathf.Lerp(hint.St02_Hint_01.color.a,1,(hint.Direction_Pos.y * -0.001f));
-			hint.St02_Hint_01.SetColor(alpha_d);
-			hint.St02_HintDummy_01.SetColor(alpha_d);
+			float alpha = Mathf.Lerp(hint.St02_Hint_01.color.a,1,(hint.Direction_Pos.y * -0.001f));
+			hint.St02_Hint_01.SetColor(alpha);
+			hint.St02_HintDummy_01.SetColor(alpha);
 		}else if(hint.St02_Hint_01.color.a > 0.5f){
 			AudioController.Play("hirameki");
 			SerifuCnt = 16;
@@ -638,11 +638,11 @@ public class ManagerSt02 : MonoBehaviour {
 	}
 	
 	private void ScrubAfter(){
-		float rot = 0.0f;
-		rot += Time.deltaTime;
-		// rot is reset every call, so the factor is deltaTime / 0.5. At 60 fps that is about 0.033
+		float timer = 0.0f;
+		timer += Time.deltaTime;
+		// timer is reset every call, so the factor is deltaTime / 0.5. At 60 fps that is about 0.033
 		// of the remaining gap per frame.
-		float alpha = Mathf.Lerp(hint.St02_Hint_01.color.a,1,(rot/0.5f));
+		float alpha = Mathf.Lerp(hint.St02_Hint_01.color.a,1,(timer/0.5f));
 		hint.St02_Hint_01.SetColor(alpha);
 		hint.St02_HintDummy_01.SetColor(alpha);
 		hint.Up_St02_WhiteBoard.collider.enabled = false;

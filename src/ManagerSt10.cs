@@ -1104,11 +1104,11 @@ public class ManagerSt10 : MonoBehaviour
         // it. Any touch count other than one hides both the mask and the sprite.
         if (touch.phase == TouchPhase.Began)
         {
-            Vector3 subPos = (Vector3)touch.position;
-            subPos.z = light.obj.transform.localPosition.z;
+            Vector3 screenPos = (Vector3)touch.position;
+            screenPos.z = light.obj.transform.localPosition.z;
             light.mask.renderer.enabled = true;
             light.sprt.renderer.enabled = true;
-            Vector3 pos = light.BgCam.ScreenToWorldPoint(subPos);
+            Vector3 pos = light.BgCam.ScreenToWorldPoint(screenPos);
             // The (-3.2, -4.8) offset shifts the light object so that the touched point lands at
             // its intended spot. Changing the mask or sprite layout means retuning these numbers.
             light.obj.transform.localPosition = new Vector3(pos.x - 3.2f, pos.y - 4.8f, pos.z);

@@ -41,16 +41,16 @@ public class ManagerSt11 : MonoBehaviour {
 		// The stored time is split with /60 and %60, so the two parts are whole minutes and
 		// leftover seconds; 125 gives "2:05", and a missing key gives "60:00".
 		float clearTime = PlayerPrefs.GetFloat("timer", 3600f);
-		float hour = Mathf.Floor(clearTime/60f);
-		float min = Mathf.Floor(clearTime%60f);
+		float minutes = Mathf.Floor(clearTime/60f);
+		float seconds = Mathf.Floor(clearTime%60f);
 
 		// Pads the second part to two digits so 7 shows as "07".
-		if(min < 10f) {
+		if(seconds < 10f) {
 			//シーンス秒表示に0を追加   07、08
-			All_ClearTime.text = hour + ":0" + min;
+			All_ClearTime.text = minutes + ":0" + seconds;
 		} else {
 			//シーンス秒表示   09
-			All_ClearTime.text = hour + ":" + min;
+			All_ClearTime.text = minutes + ":" + seconds;
 		}
 		
 		// The all-clear flag is saved on entry, before the closing sequence plays.

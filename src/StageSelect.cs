@@ -26,9 +26,9 @@ public class StageSelect : MonoBehaviour {
 		Singleton<AdManager>.Instance.RectangleHide( string.Empty );
 		AudioController.StopMusic();
 		// The first ten stages are made opaque and tappable outright.
-		for(int i2 = 0; i2 < 10; i2++){
-			StageActive[i2].color=new Color(1f, 1f, 1f, 1f);
-			StageObj[i2].collider2D.enabled = true;
+		for(int i = 0; i < 10; i++){
+			StageActive[i].color=new Color(1f, 1f, 1f, 1f);
+			StageObj[i].collider2D.enabled = true;
 		}
 		// Stage 1 is enabled again here, which repeats the loop above.
 		StageActive[0].color=new Color(1f, 1f, 1f, 1f);

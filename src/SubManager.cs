@@ -113,10 +113,10 @@ public class SubManager : MonoBehaviour
             int num = int.Parse(Application.loadedLevelName.Substring(2));
             // Level names containing "st" must hold only digits from index 2 on, or int.Parse
             // throws. E.g. "st05" gives 5, shown as "05"; "st12" shows "12".
-            int num_one = (num / 10) % 10;
-            int num_ten = (num / 1) % 10;
+            int ten_place = (num / 10) % 10;
+            int one_place = (num / 1) % 10;
             //セット
-            result.ResultStNum.text = string.Empty + num_one + num_ten;
+            result.ResultStNum.text = string.Empty + ten_place + one_place;
         }
         else
         {

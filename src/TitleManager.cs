@@ -259,25 +259,25 @@ public class TitleManager : MonoBehaviour
     /// </summary>
     public void PreContinue()
     {
-        int i = PlayerPrefs.GetInt("save", 100);
+        int savedStage = PlayerPrefs.GetInt("save", 100);
 
-        if (i == 100)
+        if (savedStage == 100)
         {
             Application.LoadLevel("St01");
         }
-        else if (i < 9)
+        else if (savedStage < 9)
         {
             // The zero prefix keeps names two-digit for stages 1 to 9.
-            Application.LoadLevel("St0" + (i + 1));
+            Application.LoadLevel("St0" + (savedStage + 1));
         }
-        else if (i == 10)
+        else if (savedStage == 10)
         {
             Application.LoadLevel("St10");
 
         }
         else
         {
-            Application.LoadLevel("St" + (i + 1));
+            Application.LoadLevel("St" + (savedStage + 1));
         }
     }
 
