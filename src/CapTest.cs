@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class CapTest : MonoBehaviour
 {
-    public CapTest() { }
     void Start()
     {
     }

@@ -145,7 +145,6 @@ public class EndingManager : MonoBehaviour {
 	/// </summary>
 	/// <param name="num">Number.</param>
 	void TextActction (int num) {
-		int Actionnum = num;
 
 
 		

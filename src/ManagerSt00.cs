@@ -58,8 +58,7 @@ public class ManagerSt00 : MonoBehaviour
 
     private void TextActction(int action)
     {
-        int Act = action;
-        switch (Act)
+        switch (action)
         {
             default:
                 break;

@@ -597,8 +597,6 @@ public class ManagerSt02 : MonoBehaviour {
 	}
 
 	private void ScrubAction(){
-		float rot = 0.0f;
-		rot += Time.deltaTime;
 		// Any qualifying drag marks the hint as scrubbed. The cup (item4) is unlocked and the
 		// scrub-dependent dialogue branches elsewhere are enabled.
 		hint.scrub_flg = "scrub_end";

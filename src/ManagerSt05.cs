@@ -1175,10 +1175,6 @@ public class ManagerSt05 : MonoBehaviour
     */
     private void ScrubAction()
     {
-        // Timer is reset on every call, so it only ever holds one frame's deltaTime and never
-        // builds up across frames.
-        float Timer = 0;
-        Timer += Time.deltaTime;
         scrub.touch_on = true;
 
         // Direction_Pos is measured from the touch start, not the previous frame. A longer drag

@@ -128,8 +128,7 @@ public class TitleManager : MonoBehaviour
 
     private void TextActction(int num)
     {
-        int Act = num;
-        switch (Act)
+        switch (num)
         {
             default:
                 break;

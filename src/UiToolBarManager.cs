@@ -32,9 +32,6 @@ public class UiToolBarManager : MonoBehaviour {
 		// the screen.
 		Vector3 center = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width * 0.5f,0,0));
 		FooterBannerBase.transform.position = new Vector3 (center.x,center.y,FooterBannerBase.transform.position.z);
-		// FooterBannerSize is computed but never read; if the "WebDpiRatio" key is missing,
-		// GetFloat gives 0.
-		Vector3 FooterBannerSize = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width * 0.5f,FooterBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y * PlayerPrefs.GetFloat("WebDpiRatio"),0));
 
 		// Banner height in screen pixels from its renderer bounds, plus the saved offset, used as
 		// the anchor's pixel offset.
