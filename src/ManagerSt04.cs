@@ -448,8 +448,8 @@ public class ManagerSt04 : MonoBehaviour {
 		if (start_timer) {
 			AudioController.PlayMusic("main");
 			BtnMenu.collider2D.enabled = true;
-			uibtn[0].gameObject.SetActive(true);
-			uibtn[1].gameObject.SetActive(true);
+			uibtn[0].SetActive(true);
+			uibtn[1].SetActive(true);
 			start_timer = false;
 			SerifuCnt = 0;
 		}

@@ -992,7 +992,7 @@ public class ManagerSt10 : MonoBehaviour
 
         Touch touch = Input.GetTouch(0);
 
-        Ray ray = Camera.main.ScreenPointToRay((Vector3)touch.position);
+        Ray ray = Camera.main.ScreenPointToRay(touch.position);
         RaycastHit hit;
 
         // The touch is only tracked while the ray hits a collider tagged "Touch". If a finger
@@ -1094,7 +1094,7 @@ public class ManagerSt10 : MonoBehaviour
 
         Touch touch = Input.GetTouch(0);
 
-        Ray ray = Camera.main.ScreenPointToRay((Vector3)touch.position);
+        Ray ray = Camera.main.ScreenPointToRay(touch.position);
         RaycastHit hit;
 
         if (!Physics.Raycast(ray, out hit, Mathf.Infinity))
@@ -1104,7 +1104,7 @@ public class ManagerSt10 : MonoBehaviour
         // it. Any touch count other than one hides both the mask and the sprite.
         if (touch.phase == TouchPhase.Began)
         {
-            Vector3 screenPos = (Vector3)touch.position;
+            Vector3 screenPos = touch.position;
             screenPos.z = light.obj.transform.localPosition.z;
             light.mask.renderer.enabled = true;
             light.sprt.renderer.enabled = true;
