@@ -250,7 +250,7 @@ public class ManagerSt01 : MonoBehaviour {
 
 		//イーヴル用
 		if(GimmicName == "Btn_Yes"){
-			MyExtention.SetColor(obj.TextBg,0);				
+			obj.TextBg.SetColor(0);				
 			IM.UseItemViewDisable(1);
 			evil.btn_yes.renderer.enabled = false;
 			evil.btn_yes.collider.enabled = false;
@@ -259,7 +259,7 @@ public class ManagerSt01 : MonoBehaviour {
 			Sub.route = "evil";
 			EvilRoute();
 		}else if(GimmicName == "Btn_No"){
-			MyExtention.SetColor(obj.TextBg,0);				
+			obj.TextBg.SetColor(0);				
 			evil.btn_yes.renderer.enabled = false;
 			evil.btn_yes.collider.enabled = false;
 			evil.btn_no.renderer.enabled = false;
@@ -579,7 +579,7 @@ public class ManagerSt01 : MonoBehaviour {
 
 		// Half-dark text background while the yes/no choice is shown; alpha goes back to 0 on
 		// either answer.
-		MyExtention.SetColor(obj.TextBg, 128f / 255f);
+		obj.TextBg.SetColor(128f / 255f);
 
 		evil.btn_yes.renderer.enabled = true;
 		evil.btn_yes.collider.enabled = true;

@@ -558,7 +558,7 @@ public class ManagerSt04 : MonoBehaviour {
 	[SerializeField] Select select;
 	
 	private void ShowSelect() {
-		MyExtention.SetColor (select.text_bg, 128f/255f);
+		select.text_bg.SetColor (128f/255f);
 		ScreenChange("TextUp");
 		Tk2dTrue(select.btn_yes);
 		Tk2dTrue(select.btn_no);
@@ -570,7 +570,7 @@ public class ManagerSt04 : MonoBehaviour {
 	private void GimmicAnswer (string ans) {
 		Tk2dFalse(select.btn_yes);
 		Tk2dFalse(select.btn_no);
-		MyExtention.SetColor (select.text_bg, 0f);
+		select.text_bg.SetColor (0f);
 		if (ans == "yes" && select.mode == "evil") {
 			Sub.route = "evil";
 			IM.UseItemViewDisable(2);

@@ -1103,7 +1103,7 @@ public class ManagerSt05 : MonoBehaviour
     private void ShowSelect()
     {
         // The background dims to about half alpha (128/255) while the yes/no choice is shown.
-        MyExtention.SetColor(select.text_bg, 0.5019608f);
+        select.text_bg.SetColor(0.5019608f);
         ScreenChange("TextUp");
         Tk2dTrue(select.btn_yes);
         Tk2dTrue(select.btn_no);
@@ -1121,7 +1121,7 @@ public class ManagerSt05 : MonoBehaviour
     {
         Tk2dFalse(select.btn_yes);
         Tk2dFalse(select.btn_no);
-        MyExtention.SetColor(select.text_bg, 0);
+        select.text_bg.SetColor(0);
 
         if (ans == "yes")
         {
@@ -1186,29 +1186,29 @@ public class ManagerSt05 : MonoBehaviour
             // example, a 200 px drag gives t = 0.1, so alpha 1.0 becomes 0.9, then 0.81 on the
             // next frame, and so on.
             float alpha = Mathf.Lerp(scrub.hint_crash01.color.a, 0f, scrub.Direction_Pos.x * 0.0005f);
-            MyExtention.SetColor(scrub.hint_crash01, alpha);
-            MyExtention.SetColor(scrub.hint_crash01_dummy, alpha);
+            scrub.hint_crash01.SetColor(alpha);
+            scrub.hint_crash01_dummy.SetColor(alpha);
         }
         else if (scrub.Direction_Pos.x < -50)
         {
             AudioController.Play("kyu-kyu");
             float alpha = Mathf.Lerp(scrub.hint_crash01.color.a, 0f, scrub.Direction_Pos.x * -0.0005f);
-            MyExtention.SetColor(scrub.hint_crash01, alpha);
-            MyExtention.SetColor(scrub.hint_crash01_dummy, alpha);
+            scrub.hint_crash01.SetColor(alpha);
+            scrub.hint_crash01_dummy.SetColor(alpha);
         }
         else if (scrub.Direction_Pos.y > 50)
         {
             AudioController.Play("kyu-kyu");
             float alpha = Mathf.Lerp(scrub.hint_crash01.color.a, 0f, scrub.Direction_Pos.y * 0.0005f);
-            MyExtention.SetColor(scrub.hint_crash01, alpha);
-            MyExtention.SetColor(scrub.hint_crash01_dummy, alpha);
+            scrub.hint_crash01.SetColor(alpha);
+            scrub.hint_crash01_dummy.SetColor(alpha);
         }
         else if (scrub.Direction_Pos.y < -50)
         {
             AudioController.Play("kyu-kyu");
             float alpha = Mathf.Lerp(scrub.hint_crash01.color.a, 0f, scrub.Direction_Pos.y * -0.0005f);
-            MyExtention.SetColor(scrub.hint_crash01, alpha);
-            MyExtention.SetColor(scrub.hint_crash01_dummy, alpha);
+            scrub.hint_crash01.SetColor(alpha);
+            scrub.hint_crash01_dummy.SetColor(alpha);
         }
         else if (scrub.hint_crash01.color.a < 0.5f)
         {
@@ -1233,8 +1233,8 @@ public class ManagerSt05 : MonoBehaviour
         float Timer = 0;
         Timer += Time.deltaTime;
         float alpha = Mathf.Lerp(scrub.hint_crash01.color.a, 0f, Timer / 0.5f);
-        MyExtention.SetColor(scrub.hint_crash01, alpha);
-        MyExtention.SetColor(scrub.hint_crash01_dummy, alpha);
+        scrub.hint_crash01.SetColor(alpha);
+        scrub.hint_crash01_dummy.SetColor(alpha);
         // The collider is turned off so the faded hint no longer takes taps.
         scrub.hint_crash01.collider.enabled = false;
         // This runs on every frame while state is scrub_after, so dialogue 20 is shown again each

@@ -611,7 +611,7 @@ public class ManagerSt06 : MonoBehaviour {
     /// The text background is dimmed to about half alpha while the yes and no buttons are shown.
     /// </summary>
     void ShowSelect() {
-        MyExtention.SetColor(select.text_bg, 0.5019608f);
+        select.text_bg.SetColor(0.5019608f);
         ScreenChange("TextUp");
         Tk2dTrue(select.btn_yes);
         Tk2dTrue(select.btn_no);       
@@ -632,7 +632,7 @@ public class ManagerSt06 : MonoBehaviour {
     void GimmicAnswer(string ans) {
         Tk2dFalse(select.btn_yes);
         Tk2dFalse(select.btn_no);
-        MyExtention.SetColor(select.text_bg, 0f);
+        select.text_bg.SetColor(0f);
         if (ans == "yes") {
             EvilRoute();
         }else if (ans == "no") {

@@ -275,8 +275,8 @@ public class ManagerSt07 : MonoBehaviour {
     /// </summary>
     void DoorOpen() {
         AudioController.Play("gacha");
-        MyExtention.SetActive(com.st07_Input, false);
-        MyExtention.SetActive(com.St07_Blower, false);
+        com.st07_Input.SetActive(false);
+        com.St07_Blower.SetActive(false);
         door.Bg01_Door01.collider.enabled = false;
         door.Bg01_DoorOpen.renderer.enabled = true;
         door.Bg01_DoorOpen.collider.enabled = true;
@@ -392,7 +392,7 @@ public class ManagerSt07 : MonoBehaviour {
 
         ScreenChange("item_st07_light");
         Tk2dFalse(com.st07_light);
-        MyExtention.SetActive(com.st07_light_dummy, false);
+        com.st07_light_dummy.SetActive(false);
         AudioController.Play("item_get");
         IM.ItemGet(2, "item_st07_light");
     }
@@ -728,7 +728,7 @@ public class ManagerSt07 : MonoBehaviour {
     void ShowSelect()
     {
         // 0.5019608 is 128/255, a half-transparent backdrop behind the yes/no choice.
-        MyExtention.SetColor( select.text_bg, 0.5019608f);
+        select.text_bg.SetColor(0.5019608f);
         ScreenChange("TextUp");
         Tk2dTrue(select.btn_yes);
         Tk2dTrue(select.btn_no);
@@ -741,7 +741,7 @@ public class ManagerSt07 : MonoBehaviour {
     {
         Tk2dFalse(select.btn_yes);
         Tk2dFalse(select.btn_no);
-        MyExtention.SetColor(select.text_bg, 0);
+        select.text_bg.SetColor(0);
         if (ans == "yes")
         {
             AudioController.Play("gyugyu");

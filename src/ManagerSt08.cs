@@ -644,7 +644,7 @@ public class ManagerSt08 : MonoBehaviour
         GM.UpScreenChange(GM.BackBtnStr,"item_st07_water");
         com.st08_water.renderer.enabled = false;
         com.st08_water.collider.enabled = false;
-        MyExtention.SetActive(com.st08_water_dummy, false);
+        com.st08_water_dummy.SetActive(false);
         AudioController.Play("item_get");          // 効果音再生
         IM.ItemGet(1, "item_st07_water");
     }
@@ -717,7 +717,7 @@ public class ManagerSt08 : MonoBehaviour
         GM.UpScreenChange(GM.BackBtnStr, "item_st08_tablet");
         com.st08_tablet.renderer.enabled = false;
         com.st08_tablet.collider.enabled = false;
-        MyExtention.SetActive(com.st08_tablet_dummy, false);
+        com.st08_tablet_dummy.SetActive(false);
         GimmicText("GimmicTablet",2);
         com.tablet_get = true;
         AudioController.Play("item_get");
@@ -944,7 +944,7 @@ public class ManagerSt08 : MonoBehaviour
         AudioController.Play("st01_pan");
         evil.St08_Tv.renderer.enabled = true;
         evil.St08_Tv.collider.enabled = true;
-        MyExtention.SetActive(evil.Bg02_TV, false);
+        evil.Bg02_TV.SetActive(false);
 
     }
     #endregion
@@ -1275,7 +1275,7 @@ public class ManagerSt08 : MonoBehaviour
     {
         // The background is set to half opacity while the choice is shown. GimmicAnswer sets it
         // back to 0.
-        MyExtention.SetColor(select.text_bg, 0.5019608f);
+        select.text_bg.SetColor(0.5019608f);
         ScreenChange("TextUp");
         Tk2dTrue(select.btn_yes);
         Tk2dTrue(select.btn_no);
@@ -1293,7 +1293,7 @@ public class ManagerSt08 : MonoBehaviour
     {
         Tk2dFalse(select.btn_yes);
         Tk2dFalse(select.btn_no);
-        MyExtention.SetColor(select.text_bg, 0f);
+        select.text_bg.SetColor(0f);
         // "yes" sets tv_crash_flg before the route. After this, St08_Controller always takes its
         // first branch and shows text 8.
         if (ans == "yes"){

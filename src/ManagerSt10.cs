@@ -301,7 +301,7 @@ public class ManagerSt10 : MonoBehaviour
                 if (com.rope_get == false)
                 {
                     GimmicText("GimmicLack", 0);
-                    MyExtention.SetActive(com.st10_rope, true);
+                    com.st10_rope.SetActive(true);
                 }
                 break;
             case "St10_Rope":
@@ -942,7 +942,7 @@ public class ManagerSt10 : MonoBehaviour
     /// </summary>
     void ShowSelect()
     {
-        MyExtention.SetColor(select.text_bg, 0.5019608f);
+        select.text_bg.SetColor(0.5019608f);
         ScreenChange("TextUp");
         Tk2dTrue(select.btn_yes);
         Tk2dTrue(select.btn_no);
@@ -958,7 +958,7 @@ public class ManagerSt10 : MonoBehaviour
     {
         Tk2dFalse(select.btn_yes);
         Tk2dFalse(select.btn_no);
-        MyExtention.SetColor(select.text_bg, 0);
+        select.text_bg.SetColor(0);
 
         // A yes with any mode other than "fool" or "evil" does nothing beyond hiding the buttons.
         // A no resets the text counter and turns fire_col back on, which lets BackBtnAction

@@ -17,10 +17,6 @@ namespace MyExtentions {
 			component.gameObject.SetActive(active);
 		}
 
-		public static void SetActive(GameObject obj, bool active) {
-			obj.SetActive(active);
-		}
-
 		//オブジェクトを非表示
 		public static void Disable(this GameObject obj) {
 			obj.SetActive(false);
