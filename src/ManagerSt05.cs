@@ -480,7 +480,7 @@ public class ManagerSt05 : MonoBehaviour
             genius.mirror_up = false;
         }
 
-        // clear_flg is never set in this class, so this branch relies on other code assigning it.
+        // clear_flg is private and never set, so this branch never runs.
         if (clear_flg == true)
         {
             Sub.GoResult();
@@ -1299,7 +1299,7 @@ public class ManagerSt05 : MonoBehaviour
         {
             AudioController.Play("bad");
             // SerifuProcessing is called directly, skipping SerifuChange's End check and button
-            // switching. It also moves SerifuCnt on to 57.
+            // switching. It also moves SerifuCnt on by one.
             SerifuProcessing(56, serifu); // 外しシリフ
             // Wrong entries are not cleared here. The digits reappear after the error shows, until
             // InputDelete is pressed.
